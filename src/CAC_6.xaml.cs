@@ -1,4 +1,3 @@
-using DevExpress.Utils;
 using DevExpress.Xpf.Grid;
 using System.Media;
 using System.Windows;

@@ -16,7 +16,6 @@ using System.Net.Mail;
 using System.Net;
 using System.Text;
 using System.Threading.Tasks;
-using zalvovik.Model.CapinterModel;
 using System.Net.Http.Headers;
 using System.Threading;
 using System.Globalization;

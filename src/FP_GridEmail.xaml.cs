@@ -10,16 +10,11 @@ using System.Data;
 using zalvovik.Model;
 
 using zalvovik.Classes;
-using zalvovik.Model.FP_DataModel;
 using System.Data.SQLite;
 using System.Data.SqlClient;
 using System.Transactions;
 using Microsoft.Win32;
 
-using DevExpress.Xpf.Printing;
-using DevExpress.Printing.Core.PdfExport;
-using DevExpress.Printing.Preview;
-using DevExpress.XtraPrinting;
 using Newtonsoft.Json;
 
 namespace zalvovik

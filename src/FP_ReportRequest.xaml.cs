@@ -17,7 +17,6 @@ using zalvovik.Classes;
 
 
 using zalvovik.Model;
-using zalvovik.ViewModel;
 
 
 using DataModelx = zalvovik.Model.FP_DataModel;

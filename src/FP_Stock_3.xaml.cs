@@ -1,6 +1,5 @@
 using zalvovik.Classes;
 using zalvovik.Model;
-using zalvovik.ViewModel;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -3,7 +3,7 @@ using System.Data;
 namespace zalvovik
 {
     /// <summary>
-    /// Holds the three grid tables in one DataSet. Every column is created without a type, so all
+    /// Holds the four grid tables in one DataSet. Every column is created without a type, so all
     /// values are stored as strings, and the pages fill rows by position from ItemArray, so the
     /// column order here must match the field order the converter produces.
     /// </summary>
@@ -15,11 +15,14 @@ namespace zalvovik
 
         public DataTable GridTblEmail { get; private set; }
 
+        public DataTable GridDailyDownload { get; private set; }
+
         public GridData()
         {
             this.GridTbl = new DataTable("GridTbl");
             this.GridStock = new DataTable("GridStock");
             this.GridTblEmail = new DataTable("GridTblEmail");
+            this.GridDailyDownload = new DataTable("GridDailyDownload");
             GridTbl.Columns.Add("DATAID");
             GridTbl.Columns.Add("MID");
             GridTbl.Columns.Add("MACHINE");
@@ -56,6 +59,9 @@ namespace zalvovik
             GridTblEmail.Columns.Add("ID");
             GridTblEmail.Columns.Add("EMAIL");
 
+            foreach (var column in new[] { "Date", "vcClientID", "nAge", "vcMethodType", "Commodity", "Quantity", "Provider" })
+                GridDailyDownload.Columns.Add(column);
+
             // DATAID and ID are primary keys, so adding a row whose key already exists in the
             // table throws a ConstraintException, and a null key is rejected too.
             this.GridTbl.PrimaryKey = new[] { GridTbl.Columns["DATAID"] };
@@ -65,6 +71,7 @@ namespace zalvovik
             this.Tables.Add(this.GridTbl);
             this.Tables.Add(this.GridStock);
             this.Tables.Add(this.GridTblEmail);
+            this.Tables.Add(this.GridDailyDownload);
         }
     }
 }

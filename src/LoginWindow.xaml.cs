@@ -5,15 +5,11 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using zalvovik.Classes;
 using zalvovik.Model;
-using zalvovik.ViewData;
 using System;
 using System.ComponentModel;
 using System.Management;
 using System.Net.Http;
 using System.Security.Cryptography;
-using zalvovik.modules;
-using SoftArcs.WPFSmartLibrary.MessageBoxes;
-using SoftArcs.WPFSmartLibrary.DataAccess;
 using System.Windows;
 
 namespace zalvovik

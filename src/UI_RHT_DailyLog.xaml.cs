@@ -5,7 +5,6 @@ using MahApps.Metro.Controls;
 using MahApps.Metro.Controls.Dialogs;
 using Newtonsoft.Json;
 using zalvovik.Classes;
-using zalvovik.Save_PreData;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

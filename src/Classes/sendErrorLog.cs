@@ -8,7 +8,6 @@ using System.Runtime.InteropServices;
 using System.IO.Compression;
 using System.Windows;
 using System.IO;
-using MaterialDesignThemes.Wpf.Transitions;
 using Microsoft.Win32;
 
 namespace zalvovik.Classes
