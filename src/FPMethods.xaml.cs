@@ -351,7 +351,7 @@ namespace zalvovik
         
         private void listView_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
-            // SelectedValuePath is mVcname, so this stores the method's display name, not an id.
+            // SelectedValuePath is mPkid, so this stores the method's code, not its display name.
             FP_DataModel.Daily_log.Page6_selectedMethod = listView.SelectedValue.ToString();
             llview = listView;
             // SelectedItems[0] is the first selected MethodList, stored as its ToString() text.

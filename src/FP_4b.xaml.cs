@@ -90,8 +90,8 @@ namespace zalvovik
         }
 
         /// <summary>
-        /// SelectedValue is the method's mVcname because the XAML sets SelectedValuePath to it;
-        /// that name is what goes into the shared log record.
+        /// SelectedValue is the method's mPkid because the XAML sets SelectedValuePath to it;
+        /// that code is what goes into the shared log record.
         /// </summary>
         private void listView_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {

@@ -23,38 +23,24 @@ namespace zalvovik
             this.GridStock = new DataTable("GridStock");
             this.GridTblEmail = new DataTable("GridTblEmail");
             this.GridDailyDownload = new DataTable("GridDailyDownload");
+            // GridTbl follows FP_DataModel.syncModel and GridStock follows SyncStock2, field by
+            // field; the id field is named DATAID, which FP_Grid reads and deletes by.
             GridTbl.Columns.Add("DATAID");
-            GridTbl.Columns.Add("MID");
-            GridTbl.Columns.Add("MACHINE");
-            GridTbl.Columns.Add("TIME");
-            GridTbl.Columns.Add("IN_OVER");
-            GridTbl.Columns.Add("IN_OVER_M");
-            GridTbl.Columns.Add("IN_OVER_F");
-            GridTbl.Columns.Add("IN_OVER_UNK");
-            GridTbl.Columns.Add("IN_COUNTER");
-            GridTbl.Columns.Add("OUT_OVER");
-            GridTbl.Columns.Add("OUT_OVER_M");
-            GridTbl.Columns.Add("OUT_OVER_F");
-            GridTbl.Columns.Add("OUT_OVER_UNK");
-            GridTbl.Columns.Add("OUT_COUNTER");
-            GridTbl.Columns.Add("EODCOUNT");
+            GridTbl.Columns.Add("serviceDate");
+            GridTbl.Columns.Add("firstV");
+            GridTbl.Columns.Add("fpOption");
+            GridTbl.Columns.Add("fpMethod");
+            GridTbl.Columns.Add("comments");
+            GridTbl.Columns.Add("age");
+            GridTbl.Columns.Add("clientID");
 
             GridStock.Columns.Add("DATAID");
-            GridStock.Columns.Add("MID");
-            GridStock.Columns.Add("SHOPNAME");
-            GridStock.Columns.Add("TIME");
-            GridStock.Columns.Add("PULL_OVER");
-            GridStock.Columns.Add("PULL_OVER_M");
-            GridStock.Columns.Add("PULL_OVER_F");
-            GridStock.Columns.Add("BACK_OVER");
-            GridStock.Columns.Add("BACK_OVER_M");
-            GridStock.Columns.Add("BACK_OVER_F");
-            GridStock.Columns.Add("PUSH_OVER");
-            GridStock.Columns.Add("PUSH_OVER_M");
-            GridStock.Columns.Add("PUSH_OVER_F");
-            GridStock.Columns.Add("NEW_OVER");
-            GridStock.Columns.Add("NEW_OVER_M");
-            GridStock.Columns.Add("NEW_OVER_F");
+            GridStock.Columns.Add("Date");
+            GridStock.Columns.Add("Commodity");
+            GridStock.Columns.Add("Quantity");
+            GridStock.Columns.Add("TransType");
+            GridStock.Columns.Add("ReceivedFrom");
+            GridStock.Columns.Add("Facility");
 
             GridTblEmail.Columns.Add("ID");
             GridTblEmail.Columns.Add("EMAIL");

@@ -2324,6 +2324,7 @@ namespace zalvovik
         {
             ViewSource = "ViewSource3";
             MoveView(0);
+            STI_tab1.IsSelected = true;
             C_registration.IsChecked = false;
             D_log.IsChecked = false;
             CAC_D_log.IsChecked = false;
@@ -2333,7 +2334,9 @@ namespace zalvovik
             dLog_tab.Visibility = Visibility.Hidden;
             registration_tab.Visibility = Visibility.Hidden;
             CAC_D_log_tab.Visibility = Visibility.Hidden;
-            STI_D_log_tab.Visibility = Visibility.Hidden;
+            STI_D_log_tab.Visibility = Visibility.Visible;
+            ViewGrid_grid.Visibility = Visibility.Hidden;
+            stock_tab.Visibility = Visibility.Hidden;
             ViewGrid_gridEmail.Visibility = Visibility.Hidden;
             ViewGrid_CloseMonth.Visibility = Visibility.Hidden;
             ViewGrid_ReportRequest.Visibility = Visibility.Hidden;

@@ -57,7 +57,7 @@ namespace zalvovik
 
         private void listView_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // SelectedValue is the username, through SelectedValuePath. When the selection is
+            // SelectedValue is the provider's pkid (Facility), through SelectedValuePath. When the selection is
             // cleared it is null, and ToString then throws.
             object cont = listView.SelectedValue;
             FP_DataModel.Daily_log.Page1_selectedProvider = cont.ToString();
