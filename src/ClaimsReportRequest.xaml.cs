@@ -241,7 +241,7 @@ namespace zalvovik
             using (var client = new HttpClient())
             {
                 client.DefaultRequestHeaders.Accept.Clear();
-                var Base_Url = "https://reports.example/HMISAPI2_D/api/default/ServiceMonthReportRequest?RData";
+                var Base_Url = Properties.Settings.Default.ReportsBaseUrl + "/HMISAPI2_D/api/default/ServiceMonthReportRequest?RData";
                 try
                 {
                     Task res = Task.Run(async () =>

@@ -216,7 +216,7 @@ namespace zalvovik
             {
                 client.DefaultRequestHeaders.Accept.Clear();
                 // The JSON is sent in the POST body; the "?CData" query has no value attached.
-                string Base_Url = @"https://fp-reporting.example/HMISAPI2_D/api/default/ServiceCloseMonthRequest" + @"?CData";
+                string Base_Url = Properties.Settings.Default.CloseMonthBaseUrl + @"/HMISAPI2_D/api/default/ServiceCloseMonthRequest" + @"?CData";
                 try
                 {
                     Task loadTask = Task.Run(async () =>

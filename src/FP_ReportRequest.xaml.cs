@@ -217,7 +217,7 @@ namespace zalvovik
                 try
                 {
                     client.DefaultRequestHeaders.Accept.Clear();
-                    var Base_Url = "https://reports.example/HMISAPI2_D/api/default/ServiceMonthReportRequest?RData";
+                    var Base_Url = Properties.Settings.Default.ReportsBaseUrl + "/HMISAPI2_D/api/default/ServiceMonthReportRequest?RData";
                     try
                     {
                         (Task.Run(async () =>

@@ -204,7 +204,7 @@ namespace zalvovik
             {
                 client.DefaultRequestHeaders.Accept.Clear();
 
-                string Base_Url = "https://records-api.example/HMISAPI2_D/api/default/ServiceGetDailyLog?aData";
+                string Base_Url = Properties.Settings.Default.RecordsBaseUrl + "/HMISAPI2_D/api/default/ServiceGetDailyLog?aData";
                 try
                 {
                     var task = Task.Run(async () =>

@@ -2499,7 +2499,7 @@ namespace zalvovik
                         using (var client = new HttpClient())
                         {
                             client.DefaultRequestHeaders.Accept.Clear();
-                            string Base_Url = "https://fpsync.example/HMISAPI2_D/api/default/ServiceRequestDesktopPilot_v6?data";
+                            string Base_Url = Properties.Settings.Default.SyncBaseUrl + "/HMISAPI2_D/api/default/ServiceRequestDesktopPilot_v6?data";
 
                             try
                             {
@@ -2542,7 +2542,7 @@ namespace zalvovik
                         using (var client = new HttpClient())
                         {
                             client.DefaultRequestHeaders.Accept.Clear();
-                            string Base_Url = "https://fpsync.example/HMISAPI2_D/api/default/ServiceStockRequest?StockData";
+                            string Base_Url = Properties.Settings.Default.SyncBaseUrl + "/HMISAPI2_D/api/default/ServiceStockRequest?StockData";
 
                             try
                             {
@@ -2697,7 +2697,7 @@ namespace zalvovik
 
         internal static void Updater()
         {
-            AutoUpdaterDotNET.AutoUpdater.Start("https://fpsync.example/download/Appcast.xml");
+            AutoUpdaterDotNET.AutoUpdater.Start(Properties.Settings.Default.SyncBaseUrl + "/download/Appcast.xml");
         }
 
         private void BackstageButtonItem_Click_1(object sender, EventArgs e)

@@ -27,7 +27,7 @@ namespace zalvovik.Classes
                 app.LogFile1();
                 using (HttpClient myClient = new HttpClient())
                 {
-                    string url = "https://api.example/HMISAPI2_D/api/json.ashx?" + string.Format("q=LOGIN&un={0}&pw={1}", Uri.EscapeDataString(user ?? ""), Uri.EscapeDataString(pass ?? ""));
+                    string url = Properties.Settings.Default.ApiBaseUrl + "/HMISAPI2_D/api/json.ashx?" + string.Format("q=LOGIN&un={0}&pw={1}", Uri.EscapeDataString(user ?? ""), Uri.EscapeDataString(pass ?? ""));
                   
                     Task Get = Task.Run(async () =>
                      {
@@ -80,7 +80,7 @@ namespace zalvovik.Classes
                
                 using (HttpClient PClient = new HttpClient())
                 {
-                    string url = "https://api.example/HMISAPI2_D/api/json.ashx?" + ("q=LIST_PROVIDERS&id=" + FP_DataModel.Userid);
+                    string url = Properties.Settings.Default.ApiBaseUrl + "/HMISAPI2_D/api/json.ashx?" + ("q=LIST_PROVIDERS&id=" + FP_DataModel.Userid);
 
                     Task F = Task.Run(async () =>
                      {
@@ -116,7 +116,7 @@ namespace zalvovik.Classes
             {
                 using (HttpClient MthdClient = new HttpClient())
                 {
-                    string url = "https://api.example/HMISAPI2_D/api/json.ashx?" + "q=COMMODITIES";
+                    string url = Properties.Settings.Default.ApiBaseUrl + "/HMISAPI2_D/api/json.ashx?" + "q=COMMODITIES";
 
                     Task M = Task.Run(async () =>
                     {
@@ -151,7 +151,7 @@ namespace zalvovik.Classes
             {
                 using (HttpClient smthdClient = new HttpClient())
                 {
-                    string url = "https://api.example/HMISAPI2_D/api/json.ashx?" + "q=STOCK_COMMODITIES";
+                    string url = Properties.Settings.Default.ApiBaseUrl + "/HMISAPI2_D/api/json.ashx?" + "q=STOCK_COMMODITIES";
 
                     Task m = Task.Run(async () =>
                     {
