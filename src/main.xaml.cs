@@ -185,7 +185,7 @@ namespace zalvovik
         }
  
     /// <summary>
-    /// One Submit handler serves all three wizards. It decides what to save from whichever tab
+    /// One Submit handler serves all four wizards. It decides what to save from whichever tab
     /// control is visible.
     /// </summary>
     private void btn_FP_submit_Click(object sender, RoutedEventArgs e)
@@ -252,6 +252,11 @@ namespace zalvovik
                     msgDisplay("Both quantity and Date are mandatory!");
                 }
 
+            }
+            else if (STI_D_log_tab.IsVisible)
+            {
+                sqlhelper.STI_insert();
+                STI_D_log_ItemClick(null, null);
             }
 
 	}

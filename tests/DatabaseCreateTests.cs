@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO;
+using System.Linq;
 using Xunit;
 using zalvovik.Classes;
 
@@ -8,19 +9,7 @@ namespace zalvovik.Tests
 {
     public class DatabaseCreateTests : DatabaseTest
     {
-        List<string> Columns(string table)
-        {
-            var names = new List<string>();
-            using (var connection = new SQLiteConnection("Data Source=" + DatabaseFile))
-            {
-                connection.Open();
-                using (var cmd = new SQLiteCommand("PRAGMA table_info(" + table + ");", connection))
-                using (var reader = cmd.ExecuteReader())
-                    while (reader.Read())
-                        names.Add(reader["name"].ToString());
-            }
-            return names;
-        }
+        List<string> Columns(string table) => Rows("PRAGMA table_info(" + table + ");").Select(r => r["name"]).ToList();
 
         void Execute(string sql)
         {

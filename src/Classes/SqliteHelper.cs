@@ -1216,38 +1216,39 @@ namespace zalvovik.Classes
             return result;
         }
 
-        public string fp_data_insert()
+        // Runs on the already open shared connection, so it must be called after Open. It
+        // returns "" if the provider is not found or the query fails.
+        string get_Intprovider(string pkid)
         {
-
-            // Runs on the already open shared connection, so it must be called after Open. It
-            // returns "" if the provider is not found or the query fails.
-            string get_Intprovider(string pkid)
+            
+            query = "select intFacility from Providers where pkid = @pkid;";
+            string res = "";
+            try
             {
-                
-                query = "select intFacility from Providers where pkid = @pkid;";
-                string res = "";
-                try
+                using (SQLiteCommand cmd = new SQLiteCommand(query, m_dbConnection))
                 {
-                    using (SQLiteCommand cmd = new SQLiteCommand(query, m_dbConnection))
-                    {
-                        cmd.Parameters.AddWithValue("@pkid", pkid);
-                        using (SQLiteDataReader read = cmd.ExecuteReader())
+                    cmd.Parameters.AddWithValue("@pkid", pkid);
+                    using (SQLiteDataReader read = cmd.ExecuteReader())
 
+                    {
+                        while (read.Read())
                         {
-                            while (read.Read())
-                            {
-                                res = read["intFacility"].ToString();
-                            }
+                            res = read["intFacility"].ToString();
                         }
                     }
                 }
-                catch (Exception ex)
-                {
-                    app.MyLogFile(DateTime.Now.ToString(), "  (fp_DataInsert())=>  " + ex.Message);
-
-                }
-                return res;
             }
+            catch (Exception ex)
+            {
+                app.MyLogFile(DateTime.Now.ToString(), "  (fp_DataInsert())=>  " + ex.Message);
+
+            }
+            return res;
+        }
+
+        public string fp_data_insert()
+        {
+
             m_dbConnection.Open();
             // These values are bound positionally as @p0 to @p27, so their order must match the
             // fpLog column list in the INSERT. "0" fills synced and the empty string fills
@@ -1516,18 +1517,52 @@ namespace zalvovik.Classes
             m_dbConnection.Close();
         }
 
-        private string STI_insert()
+        /// <summary>
+        /// Stores the STI visit held in STI_DataModel. The values are bound positionally, in the
+        /// order of the stiLog column list below; "0" fills synced. Returns the new stiLog count.
+        /// </summary>
+        public string STI_insert()
         {
             m_dbConnection.Open();
 
-            StringBuilder val = new StringBuilder();
+            var val = new List<object>
+            {
+                STI_DataModel.Page1_selectedProvider,
+                get_Intprovider(STI_DataModel.Page1_selectedProvider),
+                STI_DataModel.Page2_vcDate,
+                STI_DataModel.Page2_vcAge,
+                STI_DataModel.Page2_vcPatientID,
+                STI_DataModel.Page2_vcsex,
+                STI_DataModel.Page3_GenitalUlcerVesicular,
+                STI_DataModel.Page3_GenitalUlcerNonVesicular,
+                STI_DataModel.Page3_LowerAbdominalPain,
+                STI_DataModel.Page3_HepatitisB,
+                STI_DataModel.Page3_Gonorrhoea,
+                STI_DataModel.Page3_GenitalUlcer,
+                STI_DataModel.Page3_HIVAIDS,
+                STI_DataModel.Page3_Syphilis,
+                STI_DataModel.Page3_UrethralDischarge,
+                STI_DataModel.Page3_VaginalDischarge,
+                STI_DataModel.Page3_ScrotalSwelling,
+                STI_DataModel.Page3_CervicalCancer,
+                STI_DataModel.Page3_Candidiasis,
+                STI_DataModel.Page3_Herpes,
+                STI_DataModel.Page3_NeonatalConjuctivis,
+                STI_DataModel.Page3_PregnancyTest,
+                STI_DataModel.Page3_TestResults,
+                STI_DataModel.Page3_vcother_service,
+                STI_DataModel.Page3_otherName,
+                STI_DataModel.Page3_vcremarks,
+                "0"
+            };
 
             var queryx = string.Format(
                 "INSERT INTO stiLog(intProvider, intFacility, vcDate, vcAge, vcPatientID, vcSex, vcGUV, vcGUNV, vcLAP,vcHEP, vcGON, vcGU, vcHIV, vcSYP, vcUD, vcVD, vcSS, vcCC, vcCAN, vcHER, vcNC, vcPT, vcTR, vcOTHER_SERVICE, vcOTHER_NAME, vcREMARKS,synced)VALUES({0});",
-                val.ToString());
+                ParameterNames(val.Count));
 
             using (var cmd = new SQLiteCommand(queryx, m_dbConnection))
             {
+                AddParameters(cmd, val);
                 cmd.ExecuteNonQuery();
             }
 
