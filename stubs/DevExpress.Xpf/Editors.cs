@@ -81,7 +81,7 @@ namespace DevExpress.Xpf.Editors
             Validate?.Invoke(this, args);
             if (args.ErrorContent != null)
             {
-                ToolTip = args.ErrorContent;
+                ToolTip = Convert.ToString(args.ErrorContent);
                 BorderBrush = Brushes.Red;
             }
             else
