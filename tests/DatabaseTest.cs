@@ -42,6 +42,16 @@ namespace zalvovik.Tests
             return helper;
         }
 
+        /// <summary>A database holding the providers, signed in as one of them.</summary>
+        internal static SqliteHelper SignedInAs(string userId, params FP_DataModel.Provider_Cache[] providers)
+        {
+            var helper = DatabaseWith(providers);
+            FP_DataModel.Result = true;
+            FP_DataModel.Userid = userId;
+            helper.Insert_loginData();
+            return helper;
+        }
+
         internal static FP_DataModel.Provider_Cache Provider(string pkid, string facility, string closing = "0", string nhia = "0") =>
             new FP_DataModel.Provider_Cache { pkid = pkid, intFacility = facility, vcloginname = "user" + pkid, showname = "Provider " + pkid, intCloseAccess = closing, intNHIAlegible = nhia };
 

@@ -7,15 +7,6 @@ namespace zalvovik.Tests
     /// <summary>Who is signed in: the login row joined to the providers; log out clears it.</summary>
     public class SignedInUserTests : DatabaseTest
     {
-        static SqliteHelper SignedInAs(string userId, params FP_DataModel.Provider_Cache[] providers)
-        {
-            var helper = DatabaseWith(providers);
-            FP_DataModel.Result = true;
-            FP_DataModel.Userid = userId;
-            helper.Insert_loginData();
-            return helper;
-        }
-
         [Fact]
         public void Signed_in_user_is_read_through_the_providers()
         {

@@ -12,15 +12,12 @@ namespace zalvovik.Tests
     {
         static SqliteHelper SignedInWithStock()
         {
-            var helper = DatabaseWith(Provider("101", "2001"));
+            var helper = SignedInAs("101", Provider("101", "2001"));
             helper.Insert_StockDB(new List<FP_DataModel.Stock_Cache>
             {
                 new FP_DataModel.Stock_Cache { pkid = "1", vcname = "Microgynon" },
                 new FP_DataModel.Stock_Cache { pkid = "2", vcname = "Male Condom" }
             });
-            FP_DataModel.Result = true;
-            FP_DataModel.Userid = "101";
-            helper.Insert_loginData();
             return helper;
         }
 
