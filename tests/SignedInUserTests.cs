@@ -1,6 +1,4 @@
 using Xunit;
-using zalvovik.Classes;
-using zalvovik.Model;
 
 namespace zalvovik.Tests
 {
