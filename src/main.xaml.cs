@@ -85,6 +85,7 @@ namespace zalvovik
             ViewGrid_CloseMonth.Visibility = Visibility.Hidden;
             ViewGrid_ReportRequest.Visibility = Visibility.Hidden;
             ViewGrid_ClaimsReportRequest.Visibility = Visibility.Hidden;
+            ViewGrid_DailylogRequest.Visibility = Visibility.Hidden;
 
             //check legibility
             SqliteHelper legibility = new SqliteHelper();
