@@ -134,6 +134,7 @@ namespace zalvovik
          FP_4.P3_backflag = false;
          FP_6.P6_backflag = false;
          FP_5.P4_backflag = false;
+         FP_5.P5_backFlag = false;
          FP_Daily_Log.Page1_selectedProvider = string.Empty;
          FP_Daily_Log.Page2_radioSelection = 0;
          FP_Daily_Log.Page3_CheckSelection = 0;
@@ -2142,6 +2143,31 @@ namespace zalvovik
         }
        
         /// <summary>
+        /// The wizard Frames keep their page's address in Tag and do not navigate while main.xaml
+        /// is parsed. Each time a wizard tab is shown, its Frame navigates there, which builds a
+        /// new page whose constructor reads the wizard's state of that moment.
+        /// </summary>
+        private void wizard_tab_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            // The pages' lists and combo boxes raise SelectionChanged too, and it bubbles up here.
+            // A hidden wizard shows no page; its ribbon handler shows the first one on opening.
+            if (e.OriginalSource == sender && ((TabControl)sender).IsVisible)
+                show_new_page((TabControl)sender);
+        }
+
+        private void show_new_page(TabControl wizard)
+        {
+            foreach (UIElement part in ((Grid)((TabItem)wizard.SelectedItem).Content).Children)
+            {
+                if (part is ItemsControl viewer)
+                {
+                    Frame frame = (Frame)viewer.Items[0];
+                    frame.Navigate(new Uri((string)frame.Tag, UriKind.Relative));
+                }
+            }
+        }
+
+        /// <summary>
         /// Opens the daily-log wizard. The cache is cleared and the view reset before the tab
         /// becomes visible, so page one always starts empty.
         /// </summary>
@@ -2161,6 +2187,7 @@ namespace zalvovik
             D_Sync.IsEnabled = true;
 
             dLog_tab.Visibility = Visibility.Visible;
+            show_new_page(dLog_tab);
             registration_tab.Visibility = Visibility.Hidden;
             CAC_D_log_tab.Visibility = Visibility.Hidden;
             STI_D_log_tab.Visibility = Visibility.Hidden;
@@ -2259,6 +2286,7 @@ namespace zalvovik
 
             dLog_tab.Visibility = Visibility.Hidden;
             registration_tab.Visibility = Visibility.Visible;
+            show_new_page(registration_tab);
             CAC_D_log_tab.Visibility = Visibility.Hidden;
             STI_D_log_tab.Visibility = Visibility.Hidden;
             ViewGrid_grid.Visibility = Visibility.Hidden;
@@ -2294,6 +2322,7 @@ namespace zalvovik
             ViewGrid_CloseMonth.Visibility = Visibility.Hidden;
             ViewGrid_ReportRequest.Visibility = Visibility.Hidden;
             stock_tab.Visibility = Visibility.Visible;
+            show_new_page(stock_tab);
             ViewGrid_ClaimsReportRequest.Visibility = Visibility.Hidden;
             ViewGrid_DailylogRequest.Visibility = Visibility.Hidden;
             get_fP_count();
@@ -2316,6 +2345,7 @@ namespace zalvovik
             dLog_tab.Visibility = Visibility.Hidden;
             registration_tab.Visibility = Visibility.Hidden;
             CAC_D_log_tab.Visibility = Visibility.Visible;
+            show_new_page(CAC_D_log_tab);
             STI_D_log_tab.Visibility = Visibility.Hidden;
             ViewGrid_grid.Visibility = Visibility.Hidden;
             ViewGrid_gridEmail.Visibility = Visibility.Hidden;
@@ -2341,6 +2371,7 @@ namespace zalvovik
             registration_tab.Visibility = Visibility.Hidden;
             CAC_D_log_tab.Visibility = Visibility.Hidden;
             STI_D_log_tab.Visibility = Visibility.Visible;
+            show_new_page(STI_D_log_tab);
             ViewGrid_grid.Visibility = Visibility.Hidden;
             stock_tab.Visibility = Visibility.Hidden;
             ViewGrid_gridEmail.Visibility = Visibility.Hidden;
