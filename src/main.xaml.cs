@@ -2356,8 +2356,45 @@ namespace zalvovik
             stock_tab.Visibility = Visibility.Hidden;
         }  
 
+        /// <summary>
+        /// Puts every STI field back to its declared start value and clears the STI back flag.
+        /// STI_D_log_ItemClick calls this, and Submit reopens the wizard through it, so nothing
+        /// from one visit is saved with the next.
+        /// </summary>
+        private void clear_sti_data()
+        {
+         STI_2.sti_p3_backflag = false;
+         STI_DataModel.intProvider = null;
+         STI_DataModel.Page1_selectedProvider = null;
+         STI_DataModel.Page2_vcDate = null;
+         STI_DataModel.Page2_vcAge = null;
+         STI_DataModel.Page2_vcsex = null;
+         STI_DataModel.Page2_vcPatientID = null;
+         STI_DataModel.Page3_otherName = null;
+         STI_DataModel.Page3_vcremarks = null;
+         STI_DataModel.Page3_GenitalUlcerVesicular = "0";
+         STI_DataModel.Page3_GenitalUlcerNonVesicular = "0";
+         STI_DataModel.Page3_LowerAbdominalPain = "0";
+         STI_DataModel.Page3_HepatitisB = "0";
+         STI_DataModel.Page3_Gonorrhoea = "0";
+         STI_DataModel.Page3_GenitalUlcer = "0";
+         STI_DataModel.Page3_HIVAIDS = "0";
+         STI_DataModel.Page3_Syphilis = "0";
+         STI_DataModel.Page3_UrethralDischarge = "0";
+         STI_DataModel.Page3_VaginalDischarge = "0";
+         STI_DataModel.Page3_ScrotalSwelling = "0";
+         STI_DataModel.Page3_CervicalCancer = "0";
+         STI_DataModel.Page3_Candidiasis = "0";
+         STI_DataModel.Page3_Herpes = "0";
+         STI_DataModel.Page3_NeonatalConjuctivis = "0";
+         STI_DataModel.Page3_PregnancyTest = "0";
+         STI_DataModel.Page3_TestResults = "0";
+         STI_DataModel.Page3_vcother_service = "0";
+        }
+
         private void STI_D_log_ItemClick(object sender, DevExpress.Xpf.Bars.ItemClickEventArgs e)
         {
+            clear_sti_data();
             ViewSource = "ViewSource3";
             MoveView(0);
             STI_tab1.IsSelected = true;
