@@ -2,13 +2,14 @@
 // the same work; only the types and members this project uses.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Data;
+using System.Windows.Controls.Primitives;
 
 namespace DevExpress.Xpf.Grid
 {
@@ -29,11 +30,13 @@ namespace DevExpress.Xpf.Grid
 
     /// <summary>
     /// Shows the rows of ItemsSource (a list or a DataTable). Row handles are the rows' positions;
-    /// the check box column, when the view asks for it, selects rows.
+    /// the check box column, when the view asks for it, keeps its own set of checked rows, apart
+    /// from the DataGrid's row selection.
     /// </summary>
     public class GridControl : ContentControl
     {
         readonly DataGrid grid = new DataGrid { IsReadOnly = true, CanUserAddRows = false };
+        readonly HashSet<object> checkedRows = new HashSet<object>();
         readonly TextBlock loadingPanel = new TextBlock { Text = "Loading...", HorizontalAlignment = HorizontalAlignment.Center, VerticalAlignment = VerticalAlignment.Center, Visibility = Visibility.Collapsed };
 
         public GridControl()
@@ -69,7 +72,11 @@ namespace DevExpress.Xpf.Grid
         public object ItemsSource
         {
             get { return grid.ItemsSource; }
-            set { grid.ItemsSource = value is IListSource source ? source.GetList() : (IEnumerable)value; }
+            set
+            {
+                checkedRows.Clear();
+                grid.ItemsSource = value is IListSource source ? source.GetList() : (IEnumerable)value;
+            }
         }
 
         public bool ShowLoadingPanel
@@ -84,11 +91,10 @@ namespace DevExpress.Xpf.Grid
             if (View != null && View.ShowCheckBoxSelectorColumn)
             {
                 var box = new FrameworkElementFactory(typeof(CheckBox));
-                box.SetBinding(System.Windows.Controls.Primitives.ToggleButton.IsCheckedProperty, new Binding("IsSelected")
-                {
-                    RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor, typeof(DataGridRow), 1),
-                    Mode = BindingMode.TwoWay
-                });
+                box.AddHandler(ToggleButton.CheckedEvent, new RoutedEventHandler((s, e) => checkedRows.Add(((CheckBox)s).DataContext)));
+                box.AddHandler(ToggleButton.UncheckedEvent, new RoutedEventHandler((s, e) => checkedRows.Remove(((CheckBox)s).DataContext)));
+                // A row built again (scrolled back into view, refreshed) shows whether it is checked.
+                box.AddHandler(LoadedEvent, new RoutedEventHandler((s, e) => ((CheckBox)s).IsChecked = checkedRows.Contains(((CheckBox)s).DataContext)));
                 grid.Columns.Add(new DataGridTemplateColumn { CellTemplate = new DataTemplate { VisualTree = box } });
             }
         }
@@ -97,7 +103,7 @@ namespace DevExpress.Xpf.Grid
 
         public int[] GetSelectedRowHandles()
         {
-            return grid.SelectedItems.Cast<object>().Select(item => grid.Items.IndexOf(item)).ToArray();
+            return Enumerable.Range(0, grid.Items.Count).Where(i => checkedRows.Contains(grid.Items[i])).ToArray();
         }
 
         /// <summary>Selection changes are applied at once, so there is nothing to hold back.</summary>
