@@ -135,6 +135,7 @@ namespace zalvovik
          FP_6.P6_backflag = false;
          FP_5.P4_backflag = false;
          FP_5.P5_backFlag = false;
+         FP_8.back_flag = false;
          FP_Daily_Log.Page1_selectedProvider = string.Empty;
          FP_Daily_Log.Page2_radioSelection = 0;
          FP_Daily_Log.Page3_CheckSelection = 0;
