@@ -2152,7 +2152,8 @@ namespace zalvovik
         {
             // The pages' lists and combo boxes raise SelectionChanged too, and it bubbles up here.
             // A hidden wizard shows no page; its ribbon handler shows the first one on opening.
-            if (e.OriginalSource == sender && ((TabControl)sender).IsVisible)
+            // A handler that leaves the wizard with no selected tab before hiding it shows none.
+            if (e.OriginalSource == sender && ((TabControl)sender).IsVisible && ((TabControl)sender).SelectedItem != null)
                 show_new_page((TabControl)sender);
         }
 
@@ -2163,7 +2164,11 @@ namespace zalvovik
                 if (part is ItemsControl viewer)
                 {
                     Frame frame = (Frame)viewer.Items[0];
-                    frame.Navigate(new Uri((string)frame.Tag, UriKind.Relative));
+                    // Navigating to the address the Frame already shows only scrolls that page; Refresh builds it again.
+                    if (frame.Content == null)
+                        frame.Navigate(new Uri((string)frame.Tag, UriKind.Relative));
+                    else
+                        frame.Refresh();
                 }
             }
         }
