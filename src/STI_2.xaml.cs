@@ -21,7 +21,8 @@ namespace zalvovik
 
         private void TextEdit_EditValueChanged(object sender, DevExpress.Xpf.Editors.EditValueChangedEventArgs e)
         {
-            STI_DataModel.Page3_vcother_service = other_ser.Text;
+            STI_DataModel.Page3_otherName = other_ser.Text;
+            STI_DataModel.Page3_vcother_service = other_ser.Text == "" ? "0" : "1";
         }
 
         private void CheckBox_Checked(object sender, RoutedEventArgs e)

@@ -136,6 +136,8 @@ namespace zalvovik
          FP_5.P4_backflag = false;
          FP_5.P5_backFlag = false;
          FP_8.back_flag = false;
+         FP_8.re_regtab = false;
+         FP_4d.P4d_backflag = false;
          FP_Daily_Log.Page1_selectedProvider = string.Empty;
          FP_Daily_Log.Page2_radioSelection = 0;
          FP_Daily_Log.Page3_CheckSelection = 0;
