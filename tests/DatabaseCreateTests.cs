@@ -33,14 +33,16 @@ namespace zalvovik.Tests
             Assert.Contains("MaritalStatus", Columns("fpLog"));
         }
 
-        [Fact]
-        public void Create_on_an_older_file_adds_the_newer_columns()
+        [Theory]
+        [InlineData("")]
+        [InlineData(", AppOrder int")]
+        public void Create_on_an_older_file_adds_the_newer_columns(string methodColumns)
         {
             new SqliteHelper();
             SQLiteConnection.CreateFile(DatabaseFile);
             Execute("create TABLE login_response (result varchar(20), userid int);" +
                     "create TABLE Providers (pkid int, vcloginname varchar(50), intFacility varchar(50), showname varchar(50));" +
-                    "create TABLE Method (pkid int, vcname varchar(50), vcType varchar(50));" +
+                    "create TABLE Method (pkid int, vcname varchar(50), vcType varchar(50)" + methodColumns + ");" +
                     "CREATE TABLE fpLog(id INTEGER PRIMARY KEY ASC, firstV INTEGER, age INTEGER, clientID TEXT);" +
                     "INSERT INTO login_response VALUES ('True', 7);");
 

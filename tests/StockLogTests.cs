@@ -21,21 +21,21 @@ namespace zalvovik.Tests
             return helper;
         }
 
-        static void SaveMovement(SqliteHelper helper, string commodity, string type, string source)
+        static string SaveMovement(SqliteHelper helper, string commodity, string type, string source)
         {
             Stock.Page1_selectedCommodity = commodity;
             Stock.Page2_radioSelection = type;
             Stock.Page3_Quantity = "40";
             Stock.Page3_selectedOption = source;
             Stock.Page3_StockDate = "2026-12-02";
-            helper.Stock_data_insert();
+            return helper.Stock_data_insert();
         }
 
         [Fact]
         public void Movement_is_stored_and_shown_by_commodity_name_and_source()
         {
             var helper = SignedInWithStock();
-            SaveMovement(helper, "2", "StockUpdate", "ghsstock");
+            Assert.Equal("1", SaveMovement(helper, "2", "StockUpdate", "ghsstock"));
             SaveMovement(helper, "1", "Issued", "other");
 
             var row = Rows("select * from StockLog order by id").First();

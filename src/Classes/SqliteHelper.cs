@@ -89,9 +89,19 @@ namespace zalvovik.Classes
                 catch (Exception)
                 {
 
-                    // The first ALTER that fails, for example because that column already exists,
-                    // stops the rest, and the outer catch swallows the error. The columns are
-                    // therefore only all added when every statement succeeds in this order.
+                    // A column that is already there, in a file that has some of the newer
+                    // columns, is skipped, so the rest are still added.
+                    void addColumn(SQLiteCommand cmd)
+                    {
+                        try
+                        {
+                            cmd.ExecuteNonQuery();
+                        }
+                        catch (SQLiteException ex) when (ex.Message.Contains("duplicate column name"))
+                        {
+                        }
+                    }
+
                     try
                     {
                         query = "ALTER TABLE Method ADD COLUMN [AppOrder] int ;";
@@ -103,103 +113,103 @@ namespace zalvovik.Classes
                             connection.Open();
                             using (var cmd = new SQLiteCommand(query, connection))
                             {
-                                cmd.ExecuteNonQuery();
+                                addColumn(cmd);
                             }
 
                             query = "ALTER TABLE fpLog ADD COLUMN [MaritalStatus] TEXT ;";
                             using (var cmd = new SQLiteCommand(query, connection))
                             {
-                                cmd.ExecuteNonQuery();
+                                addColumn(cmd);
                             }
 
                             query = "ALTER TABLE fpLog ADD COLUMN [firstName] TEXT ;";
                             using (var cmd = new SQLiteCommand(query, connection))
                             {
-                                cmd.ExecuteNonQuery();
+                                addColumn(cmd);
                             }
 
                             query = "ALTER TABLE fpLog ADD COLUMN [lastName] varchar(200) ;";
                             using (var cmd = new SQLiteCommand(query, connection))
                             {
-                                cmd.ExecuteNonQuery();
+                                addColumn(cmd);
                             }
 
                             query = "ALTER TABLE fpLog ADD COLUMN [ccCode] varchar(200) ;";
                             using (var cmd = new SQLiteCommand(query, connection))
                             {
-                                cmd.ExecuteNonQuery();
+                                addColumn(cmd);
                             }
 
                             query = "ALTER TABLE fpLog ADD COLUMN [clientName] varchar(200) ;";
                             using (var cmd = new SQLiteCommand(query, connection))
                             {
-                                cmd.ExecuteNonQuery();
+                                addColumn(cmd);
                             }
 
                             query = "ALTER TABLE fpLog ADD COLUMN [clientDOB] varchar(200) ;";
                             using (var cmd = new SQLiteCommand(query, connection))
                             {
-                                cmd.ExecuteNonQuery();
+                                addColumn(cmd);
                             }
                             
                             query = "ALTER TABLE fpLog ADD COLUMN [Gender] varchar(200) ;";
                             using (var cmd = new SQLiteCommand(query, connection))
                             {
-                                cmd.ExecuteNonQuery();
+                                addColumn(cmd);
                             }
 
                             query = "ALTER TABLE fpLog ADD COLUMN [ContactNumber] varchar(200) ;";
                             using (var cmd = new SQLiteCommand(query, connection))
                             {
-                                cmd.ExecuteNonQuery();
+                                addColumn(cmd);
                             }
                             
                             query = "ALTER TABLE Providers ADD COLUMN [intNHIAlegible] varchar(2) ;";
                             using (var cmd = new SQLiteCommand(query, connection))
                             {
-                                cmd.ExecuteNonQuery();
+                                addColumn(cmd);
                             }
                             
                             query = "ALTER TABLE fpLog ADD COLUMN [RRID] TEXT ;";
                             using (var cmd = new SQLiteCommand(query, connection))
                             {
-                                cmd.ExecuteNonQuery();
+                                addColumn(cmd);
                             }
 
                             query = "ALTER TABLE Providers ADD COLUMN [intClosing] varchar(2) ;";
                             using (var cmd = new SQLiteCommand(query, connection))
                             {
-                                cmd.ExecuteNonQuery();
+                                addColumn(cmd);
                             }
 
                             query = "ALTER TABLE fpLog ADD COLUMN [CardNumber] TEXT ;";
                             using (var cmd = new SQLiteCommand(query, connection))
                             {
-                                cmd.ExecuteNonQuery();
+                                addColumn(cmd);
                             }
 
                             query = "ALTER TABLE fpLog ADD COLUMN [LastMethod] TEXT ;";
                             using (var cmd = new SQLiteCommand(query, connection))
                             {
-                                cmd.ExecuteNonQuery();
+                                addColumn(cmd);
                             }
 
                             query = "ALTER TABLE fpLog ADD COLUMN [Duration] TEXT ;";
                             using (var cmd = new SQLiteCommand(query, connection))
                             {
-                                cmd.ExecuteNonQuery();
+                                addColumn(cmd);
                             }
 
                             query = "ALTER TABLE fpLog ADD COLUMN [Reason] TEXT ;";
                             using (var cmd = new SQLiteCommand(query, connection))
                             {
-                                cmd.ExecuteNonQuery();
+                                addColumn(cmd);
                             }
 
                             query = "ALTER TABLE fpLog ADD COLUMN [Lastfacility] TEXT ;";
                             using (var cmd = new SQLiteCommand(query, connection))
                             {
-                                cmd.ExecuteNonQuery();
+                                addColumn(cmd);
                             }
 
                             // After the columns are added, the stored login and all fpLog rows are
@@ -489,7 +499,7 @@ namespace zalvovik.Classes
             }
             catch (Exception ex)
             {
-                
+                app.MyLogFile(DateTime.Now.ToString(), "  (Insert_ProviderDB())=>  " + ex.Message);
             }
             
             m_dbConnection.Close();
@@ -795,7 +805,9 @@ namespace zalvovik.Classes
 
             query = "SELECT * FROM fpLog;";
 
-            // Nothing here is wrapped in try/catch, so a read error propagates to the caller.
+            // A read error propagates to the caller; the finally still closes the shared connection.
+            try
+            {
             using (SQLiteCommand cmd = new SQLiteCommand(query, m_dbConnection))
             {
                 m_dbConnection.Open();
@@ -870,8 +882,11 @@ namespace zalvovik.Classes
                     }
                 }
             }
-            
-            m_dbConnection.Close();
+            }
+            finally
+            {
+                m_dbConnection.Close();
+            }
             return content;
         }
 
@@ -1427,7 +1442,7 @@ namespace zalvovik.Classes
             }
 
             m_dbConnection.Close();
-            string datatype = "FP";
+            string datatype = "FP_Stock";
             return count(datatype);
         }
 

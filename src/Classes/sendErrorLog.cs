@@ -39,6 +39,7 @@ namespace zalvovik.Classes
                     machineName = Environment.MachineName;
 
                 }
+                mosQ.Dispose();
             }
 
             public void getProcessorInfo()
@@ -54,6 +55,7 @@ namespace zalvovik.Classes
                     {
                         processorr = processor_name.GetValue("ProcessorNameString").ToString();
                     }
+                    processor_name.Dispose();
 
                 }
 
@@ -140,6 +142,8 @@ namespace zalvovik.Classes
 
             catch (Exception)
             {
+                // Releases the attachment, so the log file is not left locked.
+                _email.Dispose();
             }
 
         }

@@ -95,7 +95,8 @@ namespace zalvovik.Model
             }
             else
             {
-                accessControlSystem.ShowNoCredentialsMessage();
+                progress.Visibility = Visibility.Hidden;
+                accessControlSystem?.ShowNoCredentialsMessage();
             }
 
         }
