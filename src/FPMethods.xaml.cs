@@ -320,7 +320,7 @@ namespace zalvovik
         {
             m_List = new System.Collections.ObjectModel.ObservableCollection<FP_DataModel.MethodList>();
             m_List2 = mySqliteHelper.get_MethodList();
-            if (FP_DataModel.Daily_log.Page2_radioSelection.Equals("1"))
+            if (FP_DataModel.Daily_log.Page2_radioSelection.Equals(1))
             {
                 m_List2.RemoveAll(r => r.mVcname.Contains("Removal"));
             }
@@ -352,6 +352,8 @@ namespace zalvovik
         private void listView_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
             // SelectedValuePath is mPkid, so this stores the method's code, not its display name.
+            // A cleared selection keeps the stored method; Next checks the selection itself.
+            if (listView.SelectedValue == null) return;
             FP_DataModel.Daily_log.Page6_selectedMethod = listView.SelectedValue.ToString();
             llview = listView;
             // SelectedItems[0] is the first selected MethodList, stored as its ToString() text.

@@ -311,7 +311,7 @@ namespace zalvovik
                     }
                     else
                     {
-                        e.SetError(p3_age);
+                        e.IsValid = true;
                     }
                 }
                 catch(Exception)
@@ -491,7 +491,7 @@ namespace zalvovik
                     }
                     else
                     {
-                        e.SetError(p3_CC_CODE);
+                        e.IsValid = true;
                     }
                 }
                 catch (Exception)
@@ -528,7 +528,7 @@ namespace zalvovik
                     }
                     else
                     {
-                        e.SetError(p3_day);
+                        e.IsValid = true;
                     }
                 }
                 catch (Exception)
@@ -563,7 +563,7 @@ namespace zalvovik
                     }
                     else
                     {
-                        e.SetError(p3_month);
+                        e.IsValid = true;
                     }
                 }
                 catch (Exception)
@@ -598,7 +598,7 @@ namespace zalvovik
                     }
                     else
                     {
-                        e.SetError(p3_year);
+                        e.IsValid = true;
                     }
                 }
                 catch (Exception)

@@ -43,14 +43,15 @@ namespace zalvovik
             {
                 case "FIRST EVER":
                     Model.FP_DataModel.Daily_log.Page4_selectedValueText = "first";
+                    Model.FP_DataModel.Daily_log.Page4a_selectedValueText = string.Empty;
                     break;
                 case "VISIT":
                     Model.FP_DataModel.Daily_log.Page4_selectedValueText = "visiting";
                     break;
                 case "CONTINUING":
                     Model.FP_DataModel.Daily_log.Page4_selectedValueText = "Continuing";
-                    // CONTINUING and COUNSELLING clear the FP_4a sub-choice, so a visit type
-                    // picked earlier is not kept alongside them.
+                    // FIRST EVER, CONTINUING and COUNSELLING clear the FP_4a sub-choice, so a
+                    // visit type picked earlier is not kept alongside them.
                     Model.FP_DataModel.Daily_log.Page4a_selectedValueText = string.Empty;
                     break;
                 case "COUNSELLING":

@@ -95,9 +95,11 @@ namespace zalvovik
         /// </summary>
         private void listView_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            Model.FP_DataModel.Daily_log.Page4b_selectedMethod = listView.SelectedValue.ToString();
+            // A cleared selection stores "", so Next asks for a method again.
+            Model.FP_DataModel.Daily_log.Page4b_selectedMethod = Convert.ToString(listView.SelectedValue);
             llview = listView;
-            selected_methodCheck = listView.SelectedItems[0].ToString();
+            if (listView.SelectedItems.Count > 0)
+                selected_methodCheck = listView.SelectedItems[0].ToString();
         }
     }
 }

@@ -93,7 +93,7 @@ namespace zalvovik
                     vradiobutt3.IsChecked = true;
                     break;
                 case "Lost Partner/ Partner Away/ Infrequent Sex":
-                    zalvovik.Model.FP_DataModel.Daily_log.Page4d_selectedvalueText = "Lost partner/ partner away/ infrequent sex";
+                    zalvovik.Model.FP_DataModel.Daily_log.Page4d_selectedvalueText = "Lost Partner/ Partner Away/ Infrequent Sex";
                     vradiobutt4.IsChecked = true;
                     break;
                 case "Side Effects":
@@ -101,7 +101,7 @@ namespace zalvovik
                     vradiobutt5.IsChecked = true;
                     break;
                 case "Afraid of Becoming Infertile":
-                    zalvovik.Model.FP_DataModel.Daily_log.Page4d_selectedvalueText = "Afraid of becoming infertile";
+                    zalvovik.Model.FP_DataModel.Daily_log.Page4d_selectedvalueText = "Afraid of Becoming Infertile";
                     vradiobutt6.IsChecked = true;
                     break;
                 case "Relocation":

@@ -101,8 +101,8 @@ namespace zalvovik
                     gridControl.ItemsSource = Gdata2.GridStock;
                     gridControl.ShowLoadingPanel = false;
                     break;
-                // "DAILY" is handled only here. When the page becomes visible again or rows are
-                // deleted, this value matches no case, so the grid is not refreshed.
+                // "DAILY" is not handled when the page becomes visible again, so the grid is not
+                // refreshed then.
                 case "DAILY":
                     var StockQ2 = sqlhelper.GetAllStockData_Grid();
                     ListtoDataTableConverter converter22 = new ListtoDataTableConverter();
@@ -223,15 +223,14 @@ namespace zalvovik
                     var rowID = gridControl.GetCellValue(i, "DATAID");
 
 
-                    // Deletes run only for "FPG" and "FPS". Under "DAILY" nothing is deleted, yet
-                    // the success message is still shown.
+                    // "DAILY" lists the stock log, as "FPS" does, so its rows are stock rows.
                     if (sval == "FPG")
                     {
                         // Each row is deleted with its own call, so a failure partway leaves the
                         // earlier rows deleted.
                         sqlhelper.Delete_fplog_byID(rowID.ToString());
                     }
-                    else if (sval == "FPS")
+                    else if (sval == "FPS" || sval == "DAILY")
                     {
                         sqlhelper.Delete_Stocklog_byID(rowID.ToString());
                     }
@@ -260,6 +259,7 @@ namespace zalvovik
                         gridControl.ShowLoadingPanel = false;
                         break;
                     case "FPS":
+                    case "DAILY":
                         var StockQ = sqlhelper.GetAllStockData_Grid();
                         ListtoDataTableConverter converter2 = new ListtoDataTableConverter();
                         table = converter2.ToDataTable(StockQ);

@@ -52,7 +52,9 @@ namespace zalvovik
 
         private void listView_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // The chosen commodity is stored in the shared static model for the later steps.
+            // The chosen commodity is stored in the shared static model for the later steps. A
+            // cleared selection keeps it; Next checks the selection itself.
+            if (listViewStock.SelectedValue == null) return;
             Stock_Data.Page1_selectedCommodity = listViewStock.SelectedValue.ToString();
             lviewStock = listViewStock;
         }

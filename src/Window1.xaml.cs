@@ -34,13 +34,17 @@ namespace zalvovik
         private void MoveView(int TargetViewIndex)
         {
             var collectionViewSource = (CollectionViewSource) Resources["ViewSource"];
+            // The first slide starts from where the view stands; each further slide of the same
+            // move is composed onto it, so the offsets add up instead of replacing each other.
+            var handoff = HandoffBehavior.SnapshotAndReplace;
             if (collectionViewSource.View.CurrentPosition > TargetViewIndex)
             {
                 for (var i = collectionViewSource.View.CurrentPosition; i > TargetViewIndex; i--)
                 {
                     // The storyboard is started before the current position changes, once per
                     // step, so each step adds another 560-pixel offset.
-                    viewer.BeginStoryboard((Storyboard) Resources["slideRightToLeft"]);
+                    viewer.BeginStoryboard((Storyboard) Resources["slideRightToLeft"], handoff);
+                    handoff = HandoffBehavior.Compose;
                     collectionViewSource.View.MoveCurrentToPrevious();
                 }
             }
@@ -48,7 +52,8 @@ namespace zalvovik
             {
                 for (var i = collectionViewSource.View.CurrentPosition; i < TargetViewIndex; i++)
                 {
-                    viewer.BeginStoryboard((Storyboard) Resources["slideLeftToRight"]);
+                    viewer.BeginStoryboard((Storyboard) Resources["slideLeftToRight"], handoff);
+                    handoff = HandoffBehavior.Compose;
                     collectionViewSource.View.MoveCurrentToNext();
                 }
             }

@@ -677,13 +677,13 @@ namespace zalvovik
                     {
                         if (FP_8.back_flag)
                         {
-                            MoveView(10);
+                            MoveView(5);
                             ctab6.IsSelected = true;
                             FP_8.back_flag = false;
                         }
                         else
                         {
-                            MoveView(12);
+                            MoveView(7);
                             ctab8.IsSelected = true;
                             FP_8.back_flag = true;
                             FP_8.re_regtab = true;
@@ -919,10 +919,8 @@ namespace zalvovik
                                 MoveView(6);
                                 tab4e.IsSelected = true;
                             break;
-                            // For code "56" the index and the tab differ: MoveView(8) moves the
-                            // slide view to index 8 while tab4e is selected.
                             case "56":
-                                MoveView(8);
+                                MoveView(6);
                                 tab4e.IsSelected = true;
                             break;
                             case "47":
@@ -1110,7 +1108,7 @@ namespace zalvovik
                 {
                     FP_5.P4_backflag = true;
                     FP_6.P6_backflag = true;
-                    MoveView(10);
+                    MoveView(5);
                     ctab6.IsSelected = true;
                 }
                 else
@@ -1190,7 +1188,7 @@ namespace zalvovik
                 {
                     FP_5.P4_backflag = true;
                     FP_6.P6_backflag = true;
-                    MoveView(9);
+                    MoveView(4);
                     ctab5.IsSelected = true;
                 }
                 else
@@ -1860,7 +1858,7 @@ namespace zalvovik
                     FP_4.P3_backflag = true;
                     FP_5.P4_backflag = true;
 
-                    MoveView(7);
+                    MoveView(3);
                     ctab4.IsSelected = true;
                 }
                 else if (!chk1 && chk2)
@@ -2612,11 +2610,12 @@ namespace zalvovik
                                 });
                                 // Blocks this worker thread until the upload finishes or 60
                                 // minutes pass. Errors from inside the task come out here and are
-                                // dropped by the empty catch.
+                                // logged.
                                 task.Wait(TimeSpan.FromMinutes(60));
                             }
-                            catch (Exception)
+                            catch (Exception ex)
                             {
+                                app.MyLogFile(System.DateTime.Now.ToString(), "  (push())=>  " + ex.GetBaseException().Message);
                             }
                         }
                         break;
@@ -2647,8 +2646,9 @@ namespace zalvovik
                                 });
                                 task2.Wait(TimeSpan.FromMinutes(60));
                             }
-                            catch (Exception)
+                            catch (Exception ex)
                             {
+                                app.MyLogFile(System.DateTime.Now.ToString(), "  (push())=>  " + ex.GetBaseException().Message);
                             }
                         }
                         break;

@@ -57,9 +57,10 @@ namespace zalvovik
 
         private void listView_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // SelectedValue is the provider's pkid (Facility), through SelectedValuePath. When the selection is
-            // cleared it is null, and ToString then throws.
+            // SelectedValue is the provider's pkid (Facility), through SelectedValuePath. A cleared
+            // selection keeps the stored provider; Next checks the selection itself.
             object cont = listView.SelectedValue;
+            if (cont == null) return;
             FP_DataModel.Daily_log.Page1_selectedProvider = cont.ToString();
             // The chosen provider is written to both the family planning model and the STI model.
             STI_DataModel.Page1_selectedProvider = cont.ToString();

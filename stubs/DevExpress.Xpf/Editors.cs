@@ -28,9 +28,10 @@ namespace DevExpress.Xpf.Editors
     {
         public ValidationEventArgs(object value) { Value = value; }
         public object Value { get; }
-        /// <summary>What SetError was given last; null while the value is valid.</summary>
+        /// <summary>True until SetError marks the value invalid; a handler sets it to accept the value.</summary>
+        public bool IsValid { get; set; } = true;
         public object ErrorContent { get; private set; }
-        public void SetError(object errorContent) { ErrorContent = errorContent; }
+        public void SetError(object errorContent) { ErrorContent = errorContent; IsValid = false; }
     }
 
     /// <summary>A text box whose text is also its EditValue; checked by Validate when it loses focus.</summary>
@@ -79,7 +80,7 @@ namespace DevExpress.Xpf.Editors
             base.OnLostKeyboardFocus(e);
             var args = new ValidationEventArgs(EditValue);
             Validate?.Invoke(this, args);
-            if (args.ErrorContent != null)
+            if (!args.IsValid)
             {
                 ToolTip = Convert.ToString(args.ErrorContent);
                 BorderBrush = Brushes.Red;
