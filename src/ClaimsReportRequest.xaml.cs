@@ -46,11 +46,11 @@ namespace zalvovik
         private void Grid_Loaded(object sender, RoutedEventArgs e)
         {
 
-            // Offers the twenty years from 2010 to 2029. The current year is selected by default
-            // and must fall inside this range, or the year combo starts with no selection.
+            // Offers the twenty years from 2010 to 2029. The previous month's year is selected by
+            // default and must fall inside this range, or the year combo starts with no selection.
             ObservableCollection<Int32> yearSource = new ObservableCollection<int>(Enumerable.Range(2010, 20).ToList());
             year.ItemsSource = yearSource;
-            year.SelectedValue = DateTime.Now.Year;
+            year.SelectedValue = DateTime.Now.AddMonths(-1).Year;
             ObservableCollection<Months> monthSource = new ObservableCollection<Months>() {
                 new Months() { mMonth = "January" }, new Months() { mMonth = "February" }, new Months() { mMonth = "March" },
                 new Months() { mMonth = "April" }, new Months() { mMonth = "May" }, new Months() { mMonth = "June" },
@@ -61,9 +61,9 @@ namespace zalvovik
             month.SelectedValuePath = "mMonth";
             month.DisplayMemberPath = "mMonth";
             // Defaults to the previous month because a report is only accepted for a month that is
-            // not later than the current one. "MMMM" follows the current culture, so it matches a
-            // list entry only when that culture uses English month names.
-            month.SelectedValue = DateTime.Now.AddMonths(-1).ToString("MMMM");
+            // not later than the current one. Its name is taken in the invariant culture, so it
+            // matches the English list entries whatever the current culture.
+            month.SelectedValue = DateTime.Now.AddMonths(-1).ToString("MMMM", CultureInfo.InvariantCulture);
 
         }
 
@@ -133,9 +133,9 @@ namespace zalvovik
                                 // keep the UI responsive. It reports back only through sync_flag
                                 // and read, which are read after the await.
                                 await Task.Run(() => { push(Monthx, Yearx.ToString()); });
-                                // sync_flag is set only when the server returns a success status.
-                                // It stays false after a timeout, an exception or a non-success
-                                // status.
+                                // sync_flag is set only when the server returns a success status
+                                // and its reply is read. It stays false after a timeout, an
+                                // exception or a non-success status.
                                 if (sync_flag == true)
                                 {
                                     // The server body is expected to be exactly "1" for accepted
@@ -254,12 +254,11 @@ namespace zalvovik
                         {
                             if (responsee.IsSuccessStatusCode)
                             {
-                                // The flag is set before the body is read. A failure while reading
-                                // leaves sync_flag true and read unchanged from the previous
-                                // request.
-                                sync_flag = true;
+                                // The flag is set once the body is read, so a failure while reading
+                                // leaves it false.
                                 string apiResult = await responsee.Content.ReadAsStringAsync();
                                 read = apiResult;
+                                sync_flag = true;
                             }
                         }
                     });

@@ -58,7 +58,7 @@ namespace zalvovik
             // Offers the years 2010 to 2029.
             List<int> frame = Enumerable.Range(2010, 20).ToList();//range 2010 to 20 years
             year.ItemsSource = new ObservableCollection<int>(frame);
-            year.SelectedValue = DateTime.Now.Year;
+            year.SelectedValue = DateTime.Now.AddMonths(-1).Year;
 
             ObservableCollection<Months> myMonths = new ObservableCollection<Months>();
             myMonths.Add(new Months { mMonth = "January" });
@@ -77,9 +77,9 @@ namespace zalvovik
 
             month.SelectedValuePath = "mMonth";
             month.DisplayMemberPath = "mMonth";
-            // Defaults to the previous month, the usual month to close; in January this selects
-            // "December" while the year stays on the current one.
-            month.SelectedValue = DateTime.Now.AddMonths(-1).ToString("MMMM");
+            // Defaults to the previous month, the usual month to close, by its English name; in
+            // January this selects "December" of the year before.
+            month.SelectedValue = DateTime.Now.AddMonths(-1).ToString("MMMM", CultureInfo.InvariantCulture);
         }
 
         #region "Events"
@@ -141,15 +141,14 @@ namespace zalvovik
                             Task loadTask = Task.Run(() => push(Monthx, Yearx.ToString()));
                             await loadTask;
 
-                            // sync_flag is only set on a success status code; a timeout, a failed
-                            // request or an exception in push all leave it false and end in the
-                            // retry message.
+                            // sync_flag is only set on a success status code once the reply is
+                            // read; a timeout, a failed request or an exception in push all leave
+                            // it false and end in the retry message.
                             if (sync_flag == true)//if checktask ran successfully give feedback
                             {
                                 // The server answers "1" when the request is accepted and "0" when
                                 // an earlier month is still open; any other body is treated as an
-                                // error. read stays null if it is never set, and Equals would then
-                                // throw.
+                                // error.
                                 if (read.Equals("1"))
                                 {
                                     msgDisplayE("Request submission Successful, Report month will be closed shortly.");
@@ -230,9 +229,9 @@ namespace zalvovik
                         {
                             if (responsee.IsSuccessStatusCode == true)
                             {
-                                sync_flag = true;
                                 string read2 = await responsee.Content.ReadAsStringAsync();
                                 read = read2;
+                                sync_flag = true;
                             }
                         }
                     });

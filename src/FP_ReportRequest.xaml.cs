@@ -58,7 +58,7 @@ namespace zalvovik
         {
             ObservableCollection<int> Yearx = new ObservableCollection<int>(Enumerable.Range(2010, 20).ToList());
             year.ItemsSource = Yearx;
-            year.SelectedValue = DateTime.Now.Year;
+            year.SelectedValue = DateTime.Now.AddMonths(-1).Year;
             var Monthlist = new ObservableCollection<Months>();
             Monthlist.Add(new Months { mMonth = "January" });
             Monthlist.Add(new Months { mMonth = "February" });
@@ -77,7 +77,7 @@ namespace zalvovik
 
             month.SelectedValuePath = "mMonth";
             month.DisplayMemberPath = "mMonth";
-            month.SelectedValue = DateTime.Now.AddMonths(-1).ToString("MMMM");
+            month.SelectedValue = DateTime.Now.AddMonths(-1).ToString("MMMM", CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -139,7 +139,7 @@ namespace zalvovik
                                 // thread. Its results come back only through sync_flag and read.
                                 await Task.Run(() => push(Monthx, Yearx.ToString()));
                                 // sync_flag is true only when the server answered with a success
-                                // status. Any failure or exception in push leaves it false and
+                                // status and its reply was read. Any failure or exception in push leaves it false and
                                 // leads to the "try again later" message.
                                 if (sync_flag)
                                 {
@@ -230,9 +230,9 @@ namespace zalvovik
                             {
                                 if (responsee.IsSuccessStatusCode)
                                 {
-                                    sync_flag = true;
                                     string response = await responsee.Content.ReadAsStringAsync();
                                     read = response;
+                                    sync_flag = true;
                                 }
                             }
                         })).Wait(TimeSpan.FromMilliseconds(60 * 60000));

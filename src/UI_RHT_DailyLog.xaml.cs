@@ -51,7 +51,7 @@ namespace zalvovik
             // This gives the years 2010 through 2029, which is 20 values.
             IEnumerable<int> range = Enumerable.Range(2010, 20);
             year.ItemsSource = new ObservableCollection<int>(range.ToList());
-            year.SelectedValue = System.DateTime.Now.Year;
+            year.SelectedValue = System.DateTime.Now.AddMonths(-1).Year;
 
             ObservableCollection<Months> Month;
             Month = new ObservableCollection<Months>();
@@ -70,10 +70,9 @@ namespace zalvovik
             month.ItemsSource = Month;
             month.SelectedValuePath = "mMonth";
             month.DisplayMemberPath = "mMonth";
-            // This preselects the previous month, so in January it selects "December". It only
-            // matches when the current culture's month name equals one of the English names in the
-            // list.
-            month.SelectedValue = DateTime.Now.AddMonths(-1).ToString("MMMM");
+            // This preselects the previous month by its English name, whatever the current culture,
+            // so in January it selects "December" of the year before.
+            month.SelectedValue = DateTime.Now.AddMonths(-1).ToString("MMMM", System.Globalization.CultureInfo.InvariantCulture);
         }
         private async void submit_Click(object sender, RoutedEventArgs e)
         {
