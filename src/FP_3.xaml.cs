@@ -37,10 +37,10 @@ namespace zalvovik
             FP_DataModel.Daily_log.Page3_Gender = string.Empty;
             P3_backflag = true;
 
-            // A legibility value of "0" hides the card number and the registration count and
+            // An eligibility value of "0" hides the card number and the registration count and
             // disables all card fields. The registration check below runs afterwards, so it can
             // make the registration count visible again.
-            if (helper.getLegibility().Equals("0"))
+            if (helper.getEligibility().Equals("0"))
             {
                 p3_RegistrationLBL.Visibility = System.Windows.Visibility.Hidden;
                 p3_RegistrationCount.Visibility = System.Windows.Visibility.Hidden;

@@ -25,7 +25,7 @@ namespace zalvovik
             // Blocks picking a visit date in the future.
             Date.MaxValue = DateTime.Today;
             back_flag = true;
-            app.LogFile1();
+            app.CreateLogFile();
             // Reset on every page load because Daily_log outlives this page; a stale value from a
             // previous visit would otherwise be saved.
             Model.FP_DataModel.Daily_log.Page8_stock = 0;//init Value

@@ -21,7 +21,7 @@ namespace zalvovik
         public FP_Stock_3()
         {
             InitializeComponent();
-            app.LogFile1();
+            app.CreateLogFile();
             // No future date can be picked, so a stock date is never later than today.
             Date.MaxValue = DateTime.Today;
         }

@@ -32,7 +32,7 @@ namespace zalvovik
         public loginWindow()
         {
             InitializeComponent();
-            app.LogFile1();
+            app.CreateLogFile();
             pProgress = progrssBar;
 
             // The view model and DataContext are only set when no stored user exists; otherwise

@@ -72,7 +72,7 @@ namespace zalvovik
             // The named controls only exist after InitializeComponent, so every visibility change
             // below must come after it.
             InitializeComponent();
-            app.LogFile1();
+            app.CreateLogFile();
 
             // All panels start hidden. Nothing shows until a ribbon item picks one.
             dLog_tab.Visibility = Visibility.Hidden;
@@ -87,12 +87,12 @@ namespace zalvovik
             ViewGrid_ClaimsReportRequest.Visibility = Visibility.Hidden;
             ViewGrid_DailylogRequest.Visibility = Visibility.Hidden;
 
-            //check legibility
-            SqliteHelper legibility = new SqliteHelper();
+            //check eligibility
+            SqliteHelper eligibility = new SqliteHelper();
             // Presult decides which of the two button sets on the daily-log pages is used. "1"
             // gives the Pilot_* buttons; any other value, including null, gives the nonePilot_*
             // buttons.
-            Presult = legibility.getLegibility();
+            Presult = eligibility.getEligibility();
             if (Presult != "1")
             {
                 // These pages are only reached through the "1" flow, so their headers are blanked

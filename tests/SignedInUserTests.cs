@@ -15,7 +15,7 @@ namespace zalvovik.Tests
             Assert.Equal("2002", helper.GetFacility());
             Assert.Equal("2", helper.GetPermission());
             Assert.Equal("user102", helper.DisplayLoginUser());
-            Assert.Equal("1", helper.getLegibility());
+            Assert.Equal("1", helper.getEligibility());
         }
 
         [Fact]

@@ -15,7 +15,7 @@ namespace zalvovik.Classes
 
         public static string fileName { get; set; }
 
-        public void LogFile1()
+        public void CreateLogFile()
         {
             localAppData = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
             userFilePath = Path.Combine(localAppData, "rsErrorlog");

@@ -24,7 +24,7 @@ namespace zalvovik.Classes
         {
             try
             {
-                app.LogFile1();
+                app.CreateLogFile();
                 using (HttpClient myClient = new HttpClient())
                 {
                     string url = Properties.Settings.Default.ApiBaseUrl + "/HMISAPI2_D/api/json.ashx?" + string.Format("q=LOGIN&un={0}&pw={1}", Uri.EscapeDataString(user ?? ""), Uri.EscapeDataString(pass ?? ""));

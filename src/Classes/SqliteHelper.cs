@@ -50,7 +50,7 @@ namespace zalvovik.Classes
         /// </summary>
         public void Create()
         {
-            app.LogFile1();
+            app.CreateLogFile();
 
             // Selecting a column that does not exist throws, so these two reads serve as the test
             // for an older schema. If either probe fails, the catch adds every newer column.
@@ -344,7 +344,7 @@ namespace zalvovik.Classes
         /// Returns the flag from the first Providers row, or "" when the table is empty, the column
         /// is missing, or the read fails.
         /// </summary>
-        public string getLegibility()
+        public string getEligibility()
         {
             string ret = "";
 

@@ -29,7 +29,7 @@ namespace zalvovik.Model
             if (!ViewModelHelper.IsInDesignModeStatic)
             {
                 initializeAllCommands();
-                app.LogFile1();
+                app.CreateLogFile();
             }
 
         } 
