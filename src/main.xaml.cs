@@ -50,7 +50,7 @@ namespace zalvovik
         public bool userExist { get; private set; }
         public static loginWindow lLogin { get; set; }
        /// <summary>
-       /// Set by push when the server confirms an upload. cl and call read it after the sync and
+       /// Set by push when the server confirms an upload. sync_table and logout_sync read it after the sync and
        /// reset it to false, so each sync starts from false.
        /// </summary>
        public static bool sync_flag { get; set; }
@@ -234,9 +234,9 @@ namespace zalvovik
             {
                 // Both the stock date and the quantity are required. The branches below tell the
                 // user which one is missing.
-                bool chk1 = string.IsNullOrEmpty(FP_Stock_Data.Page3_StockDate);
-                bool chk2 = string.IsNullOrEmpty(FP_Stock_Data.Page3_Quantity);
-                if (!chk1 && !chk2)
+                bool stockDate_empty = string.IsNullOrEmpty(FP_Stock_Data.Page3_StockDate);
+                bool quantity_empty = string.IsNullOrEmpty(FP_Stock_Data.Page3_Quantity);
+                if (!stockDate_empty && !quantity_empty)
                 {
 
                     sqlhelper.Stock_data_insert();
@@ -244,11 +244,11 @@ namespace zalvovik
                     clear_data_cache();
                     C_stock_ItemClick(null, null);
                 }
-                else if (!chk1 && chk2)
+                else if (!stockDate_empty && quantity_empty)
                 {
                     msgDisplay("Please provide Quantity!");
                 }
-                else if (!chk2 && chk1)
+                else if (!quantity_empty && stockDate_empty)
                 {
                     msgDisplay("Please provide Date!");
                 }
@@ -1134,8 +1134,7 @@ namespace zalvovik
                 
                 if (Presult != "1")
                 {
-                    // dog is true when no visit sub-type has been chosen.
-                    bool dog= string.IsNullOrEmpty(FP_Daily_Log.Page4a_selectedValueText);
+                    bool subType_empty = string.IsNullOrEmpty(FP_Daily_Log.Page4a_selectedValueText);
 
 
                     if (FP_6.P6_backflag)
@@ -1145,7 +1144,7 @@ namespace zalvovik
                         FP_8.re_regtab = false;
                         FP_6.P6_backflag = false;
                     }
-                    else if (!dog)
+                    else if (!subType_empty)
                     {
                         MoveView(9);
                         tab5.IsSelected = true;//new
@@ -1158,7 +1157,7 @@ namespace zalvovik
                 }
                 else
                 {
-                    bool dog= string.IsNullOrEmpty(FP_Daily_Log.Page4a_selectedValueText);
+                    bool subType_empty = string.IsNullOrEmpty(FP_Daily_Log.Page4a_selectedValueText);
 
                     if (FP_6.P6_backflag)
                     {
@@ -1170,7 +1169,7 @@ namespace zalvovik
                         // so the user must pick again.
                         FP_Daily_Log.Page5_selectedValueText=string.Empty;
                     }
-                    else if (!dog)
+                    else if (!subType_empty)
                     {
                         MoveView(9);
                         tab5.IsSelected = true;//new
@@ -1212,15 +1211,15 @@ namespace zalvovik
             {
                 if (Presult != "1")
                 {
-                    bool chkfp_data4 = string.IsNullOrEmpty(FP_Daily_Log.Page4_selectedValueText);    
+                    bool clientType_empty = string.IsNullOrEmpty(FP_Daily_Log.Page4_selectedValueText);    
 
-                    if (!chkfp_data4)
+                    if (!clientType_empty)
                     {
                         if (FP_Daily_Log.Page4_selectedValueText.Equals("visiting", StringComparison.InvariantCultureIgnoreCase))
                         {
                             // This inner check repeats the outer one, so the message in its else
                             // branch is never reached.
-                            if (!chkfp_data4)
+                            if (!clientType_empty)
                             {
                                 MoveView(8);
                                 tab4a.IsSelected = true;
@@ -1245,13 +1244,13 @@ namespace zalvovik
                 }
                 else
                 {
-                    bool chkfp_data4 = string.IsNullOrEmpty(FP_Daily_Log.Page4_selectedValueText);    
+                    bool clientType_empty = string.IsNullOrEmpty(FP_Daily_Log.Page4_selectedValueText);    
 
-                    if (!chkfp_data4)
+                    if (!clientType_empty)
                     {
                         if (FP_Daily_Log.Page4_selectedValueText.Equals("visiting", StringComparison.InvariantCultureIgnoreCase))
                         {
-                            if (!chkfp_data4)
+                            if (!clientType_empty)
                             {
                                 MoveView(8);
                                 tab4a.IsSelected = true;
@@ -1341,20 +1340,20 @@ namespace zalvovik
         {
             if (Presult == "1")
             {
-                bool chkfp_data1 = string.IsNullOrEmpty(FP_Daily_Log.Page3_Age);
-                bool chkfp_data2 = string.IsNullOrEmpty(FP_Daily_Log.Page3_clientID);
-                bool chkfp_data3 = string.IsNullOrEmpty(FP_Daily_Log.Page3_cardNumber);
-                bool chkfp_data4 = string.IsNullOrEmpty(FP_Daily_Log.Page3_firstName);
-                bool chkfp_data5 = string.IsNullOrEmpty(FP_Daily_Log.Page3_LastName);
-                bool chkfp_data6 = string.IsNullOrEmpty(FP_Daily_Log.Page3_Gender);
-                bool chkfp_data7 = string.IsNullOrEmpty(FP_Daily_Log.Page3_maritalstatus);
+                bool age_empty = string.IsNullOrEmpty(FP_Daily_Log.Page3_Age);
+                bool clientID_empty = string.IsNullOrEmpty(FP_Daily_Log.Page3_clientID);
+                bool cardNumber_empty = string.IsNullOrEmpty(FP_Daily_Log.Page3_cardNumber);
+                bool firstName_empty = string.IsNullOrEmpty(FP_Daily_Log.Page3_firstName);
+                bool lastName_empty = string.IsNullOrEmpty(FP_Daily_Log.Page3_LastName);
+                bool gender_empty = string.IsNullOrEmpty(FP_Daily_Log.Page3_Gender);
+                bool maritalStatus_empty = string.IsNullOrEmpty(FP_Daily_Log.Page3_maritalstatus);
                 // Trim is called on the date-of-birth parts, so they must not be null.
                 // clear_data_cache and the back handlers set them to string.Empty.
-                bool chkfp_data10 = string.IsNullOrEmpty(FP_Daily_Log.Page3_Day.Trim());
-                bool chkfp_data11 = string.IsNullOrEmpty(FP_Daily_Log.Page3_Month.Trim());
-                bool chkfp_data12 = string.IsNullOrEmpty(FP_Daily_Log.Page3_Year.Trim());
+                bool day_empty = string.IsNullOrEmpty(FP_Daily_Log.Page3_Day.Trim());
+                bool month_empty = string.IsNullOrEmpty(FP_Daily_Log.Page3_Month.Trim());
+                bool year_empty = string.IsNullOrEmpty(FP_Daily_Log.Page3_Year.Trim());
 
-                if (!chkfp_data1 && !chkfp_data2 && !chkfp_data7)
+                if (!age_empty && !clientID_empty && !maritalStatus_empty)
                 {
                     if (FP_Daily_Log.Page2_radioSelection.Equals(1))//new client
                     {
@@ -1363,7 +1362,7 @@ namespace zalvovik
                         // No card number: a new client skips the last-method pages and goes
                         // straight to the category page. Every history field is cleared first so
                         // no stale answer is saved.
-                        if (chkfp_data3)
+                        if (cardNumber_empty)
                         {
                             {
                                 FP_Daily_Log.Page3_firstName = string.Empty;
@@ -1400,38 +1399,38 @@ namespace zalvovik
                         }
                         else
                         {
-                            if (!chkfp_data3 && chkfp_data4)
+                            if (!cardNumber_empty && firstName_empty)
                             {
                                 msgDisplay("Please provide Client First Name!");
                             }
-                            else if (!chkfp_data3 && chkfp_data5)
+                            else if (!cardNumber_empty && lastName_empty)
                             {
                                 msgDisplay("Please provide Client Last Name!");
                             }
-                            else if (!chkfp_data3 && chkfp_data10)
+                            else if (!cardNumber_empty && day_empty)
                             {
                                 msgDisplay("Please provide DOB Day!");
                             }
-                            else if (!chkfp_data3 && chkfp_data11)
+                            else if (!cardNumber_empty && month_empty)
                             {
                                 msgDisplay("Please provide DOB Month!");
                             }
-                            else if (!chkfp_data3 && chkfp_data12)
+                            else if (!cardNumber_empty && year_empty)
                             {
                                 msgDisplay("Please provide DOB Year!");
                             }
-                            else if (!chkfp_data3 && chkfp_data7)
+                            else if (!cardNumber_empty && maritalStatus_empty)
                             {
                                 msgDisplay("Please select Client Marital Status!");
                             }
-                            else if (!chkfp_data3 && chkfp_data6)
+                            else if (!cardNumber_empty && gender_empty)
                             {
                                 msgDisplay("Please select Gender!");
                             }
                             else
                             {
 
-                                if (!chkfp_data10 && !chkfp_data11 && !chkfp_data12)
+                                if (!day_empty && !month_empty && !year_empty)
                                 {
                                     // DOB is built as day-month-year with no padding. Day 5, month
                                     // 3, year 1990 gives "5-3-1990".
@@ -1452,7 +1451,7 @@ namespace zalvovik
                     {
                         // A repeat client with no card still goes to the last-method page, but
                         // with the same fields cleared.
-                        if (chkfp_data3)
+                        if (cardNumber_empty)
                         {
                             {
                                 FP_Daily_Log.Page3_firstName = string.Empty;
@@ -1487,37 +1486,37 @@ namespace zalvovik
                         }
                         else
                         {
-                            if (!chkfp_data3 && chkfp_data4)
+                            if (!cardNumber_empty && firstName_empty)
                             {
                                 msgDisplay("Please provide Client First Name!");
                             }
-                            else if (!chkfp_data3 && chkfp_data5)
+                            else if (!cardNumber_empty && lastName_empty)
                             {
                                 msgDisplay("Please provide Client Last Name!");
                             }
-                            else if (!chkfp_data3 && chkfp_data10)
+                            else if (!cardNumber_empty && day_empty)
                             {
                                 msgDisplay("Please provide DOB Day!");
                             }
-                            else if (!chkfp_data3 && chkfp_data11)
+                            else if (!cardNumber_empty && month_empty)
                             {
                                 msgDisplay("Please provide DOB Month!");
                             }
-                            else if (!chkfp_data3 && chkfp_data12)
+                            else if (!cardNumber_empty && year_empty)
                             {
                                 msgDisplay("Please provide DOB Year!");
                             }
-                            else if (!chkfp_data3 && chkfp_data7)
+                            else if (!cardNumber_empty && maritalStatus_empty)
                             {
                                 msgDisplay("Please select Client Marital Status!");
                             }
-                            else if (!chkfp_data3 && chkfp_data6)
+                            else if (!cardNumber_empty && gender_empty)
                             {
                                 msgDisplay("Please select Gender!");
                             }
                             else
                             {
-                                if (!chkfp_data10 && !chkfp_data11 && !chkfp_data12)
+                                if (!day_empty && !month_empty && !year_empty)
                                 {
                                     FP_Daily_Log.Page3_DOB = FP_Daily_Log.Page3_Day + "-" + FP_Daily_Log.Page3_Month + "-" + FP_Daily_Log.Page3_Year;
                                 }
@@ -1533,15 +1532,15 @@ namespace zalvovik
                         }
                     }
                 }
-                else if (!chkfp_data1 && chkfp_data2)
+                else if (!age_empty && clientID_empty)
                 {
                     msgDisplay("Please provide Client ID!");
                 }
-                else if (!chkfp_data2 && chkfp_data1)
+                else if (!clientID_empty && age_empty)
                 {
                     msgDisplay("Please provide Age!");
                 }
-                else if (chkfp_data7)
+                else if (maritalStatus_empty)
                 {
                     msgDisplay("Please select Client Marital Status!");
                 }
@@ -1677,16 +1676,16 @@ namespace zalvovik
             {
                 if (Presult == "1")
                 {
-                    bool chk1 = string.IsNullOrEmpty(FP_Daily_Log.Page3_Age);
-                    bool chk2 = string.IsNullOrEmpty(FP_Daily_Log.Page3_clientID);
-                    bool chk3 = string.IsNullOrEmpty(FP_Daily_Log.Page3_cardNumber);
-                    bool chk4 = string.IsNullOrEmpty(FP_Daily_Log.Page3_maritalstatus);
+                    bool age_empty = string.IsNullOrEmpty(FP_Daily_Log.Page3_Age);
+                    bool clientID_empty = string.IsNullOrEmpty(FP_Daily_Log.Page3_clientID);
+                    bool cardNumber_empty = string.IsNullOrEmpty(FP_Daily_Log.Page3_cardNumber);
+                    bool maritalStatus_empty = string.IsNullOrEmpty(FP_Daily_Log.Page3_maritalstatus);
                     // Always true inside this branch. It repeats the outer check.
                     if (Presult == "1")
                     {
-                        if (!chk1 && !chk2 && !chk4)
+                        if (!age_empty && !clientID_empty && !maritalStatus_empty)
                         {
-                            if (chk3)
+                            if (cardNumber_empty)
                             {
                                 msgDisplay("Please provide NHIA Card Number!");
                                 return;
@@ -1694,7 +1693,7 @@ namespace zalvovik
                         }
                     }
 
-                    if (!chk1 && !chk2 && !chk4)
+                    if (!age_empty && !clientID_empty && !maritalStatus_empty)
                     {
                         FP_4.P3_backflag = true;
                         int check = FP_Daily_Log.Page2_radioSelection;
@@ -1710,15 +1709,15 @@ namespace zalvovik
                             tab4b.IsSelected = true;
                         }
                     }
-                    else if (!chk1 && chk2)
+                    else if (!age_empty && clientID_empty)
                     {
                         msgDisplay("Please provide Client ID!");
                     }
-                    else if (chk4)
+                    else if (maritalStatus_empty)
                     {
                         msgDisplay("Please select Client Marital Status!");
                     }
-                    else if (!chk2 && chk1)
+                    else if (!clientID_empty && age_empty)
                     {
                         msgDisplay("Please provide Age!");
                     }
@@ -1787,15 +1786,15 @@ namespace zalvovik
                     }
                     else
                     {
-                        bool chk1 = string.IsNullOrEmpty(FP_Daily_Log.Page3_Age);
-                        bool chk2 = string.IsNullOrEmpty(FP_Daily_Log.Page3_clientID);
-                        bool chk3 = string.IsNullOrEmpty(FP_Daily_Log.Page3_cardNumber);
-                        bool chk4 = string.IsNullOrEmpty(FP_Daily_Log.Page3_maritalstatus);
+                        bool age_empty = string.IsNullOrEmpty(FP_Daily_Log.Page3_Age);
+                        bool clientID_empty = string.IsNullOrEmpty(FP_Daily_Log.Page3_clientID);
+                        bool cardNumber_empty = string.IsNullOrEmpty(FP_Daily_Log.Page3_cardNumber);
+                        bool maritalStatus_empty = string.IsNullOrEmpty(FP_Daily_Log.Page3_maritalstatus);
                         if (Presult == "1")
                         {
-                            if (!chk1 && !chk2 && !chk4)
+                            if (!age_empty && !clientID_empty && !maritalStatus_empty)
                             {
-                                if (chk3)
+                                if (cardNumber_empty)
                                 {
                                     msgDisplay("Please provide NHIA Card Number!");
                                     return;
@@ -1806,7 +1805,7 @@ namespace zalvovik
                         // New clients skip client type and go straight to the category page. Page4
                         // is set to "first" and the visit sub-type is cleared, so submit does not
                         // replace it.
-                        if (!chk1 && !chk2 && !chk4)
+                        if (!age_empty && !clientID_empty && !maritalStatus_empty)
                         {
                             FP_4.P3_backflag = true;
                             int check = FP_Daily_Log.Page2_radioSelection;
@@ -1825,15 +1824,15 @@ namespace zalvovik
                                 tab4.IsSelected = true;
                             }
                         }
-                        else if (!chk1 && chk2)
+                        else if (!age_empty && clientID_empty)
                         {
                             msgDisplay("Please provide Client ID!");
                         }
-                        else if (!chk2 && chk1)
+                        else if (!clientID_empty && age_empty)
                         {
                             msgDisplay("Please provide Age!");
                         }
-                        else if (chk4)
+                        else if (maritalStatus_empty)
                         {
                             msgDisplay("Please select Client Marital Status!");
                         }
@@ -1848,12 +1847,12 @@ namespace zalvovik
             {
                 // In the registration wizard, the re-registration count (Page3_RRID) is a fourth
                 // required field.
-                bool chk1 = string.IsNullOrEmpty(FP_Daily_Log.Page3_Age);
-                bool chk2 = string.IsNullOrEmpty(FP_Daily_Log.Page3_clientID);
-                bool chk3 = string.IsNullOrEmpty(FP_Daily_Log.Page3_RRID);
-                bool chk4 = string.IsNullOrEmpty(FP_Daily_Log.Page3_maritalstatus);
+                bool age_empty = string.IsNullOrEmpty(FP_Daily_Log.Page3_Age);
+                bool clientID_empty = string.IsNullOrEmpty(FP_Daily_Log.Page3_clientID);
+                bool rrid_empty = string.IsNullOrEmpty(FP_Daily_Log.Page3_RRID);
+                bool maritalStatus_empty = string.IsNullOrEmpty(FP_Daily_Log.Page3_maritalstatus);
 
-                if (!chk1 && !chk2 && !chk3 && !chk4)
+                if (!age_empty && !clientID_empty && !rrid_empty && !maritalStatus_empty)
                 {
                     FP_4.P3_backflag = true;
                     FP_5.P4_backflag = true;
@@ -1861,23 +1860,23 @@ namespace zalvovik
                     MoveView(3);
                     ctab4.IsSelected = true;
                 }
-                else if (!chk1 && chk2)
+                else if (!age_empty && clientID_empty)
                 {
                     msgDisplay("Please provide Client ID!");
                 }
-                else if (chk4)
+                else if (maritalStatus_empty)
                 {
                     msgDisplay("Please select Client Marital Status!");
                 }
-                else if (!chk2 && chk1)
+                else if (!clientID_empty && age_empty)
                 {
                     msgDisplay("Please provide Age!");
                 }
-                else if (!chk2 && chk3)
+                else if (!clientID_empty && rrid_empty)
                 {
                     msgDisplay("Please provide Re-registration Count!");
                 }
-                else if (!chk1 && chk3)
+                else if (!age_empty && rrid_empty)
                 {
                     msgDisplay("Please provide Re-registration Count!");
                 }
@@ -2216,17 +2215,17 @@ namespace zalvovik
         /// </summary>
         private void get_fP_count()
         {
-            string countString = sqlhelper.count("FP");
-            string countString2 = sqlhelper.count("FP_Stock");
-            D_Sync.Content = string.Format("Sync to Server ({0})", Convert.ToInt32(countString) + Convert.ToInt32(countString2));
+            string fpCount = sqlhelper.count("FP");
+            string stockCount = sqlhelper.count("FP_Stock");
+            D_Sync.Content = string.Format("Sync to Server ({0})", Convert.ToInt32(fpCount) + Convert.ToInt32(stockCount));
 
             if (dLog_tab.IsVisible)
             {
-                string CountString3 = sqlhelper.count("FP");
-                if (Convert.ToInt32(CountString3) > 0)
+                string shownCount = sqlhelper.count("FP");
+                if (Convert.ToInt32(shownCount) > 0)
                 {
                     float_count.Visibility = Visibility.Visible;
-                    float_count.Content = CountString3;
+                    float_count.Content = shownCount;
                     arrow.Visibility = Visibility.Visible;
                     arrowT.Visibility = Visibility.Visible;
                 }
@@ -2239,11 +2238,11 @@ namespace zalvovik
             }
             else if (registration_tab.IsVisible)
             {
-                string CountString3 = sqlhelper.count("FP");
-                if (Convert.ToInt32(CountString3) > 0)
+                string shownCount = sqlhelper.count("FP");
+                if (Convert.ToInt32(shownCount) > 0)
                 {
                     float_count.Visibility = Visibility.Visible;
-                    float_count.Content = CountString3;
+                    float_count.Content = shownCount;
                     arrow.Visibility = Visibility.Visible;
                     arrowT.Visibility = Visibility.Visible;
                 }
@@ -2256,11 +2255,11 @@ namespace zalvovik
             }
             else if (stock_tab.IsVisible)
             {
-                string CountString3 = sqlhelper.count("FP_Stock");
-                if (Convert.ToInt32(CountString3) > 0)
+                string shownCount = sqlhelper.count("FP_Stock");
+                if (Convert.ToInt32(shownCount) > 0)
                 {
                     float_count.Visibility = Visibility.Visible;
-                    float_count.Content = CountString3;
+                    float_count.Content = shownCount;
                     arrow.Visibility = Visibility.Visible;
                     arrowT.Visibility = Visibility.Visible;
                 }
@@ -2432,15 +2431,15 @@ namespace zalvovik
         {
             if (D_log.IsChecked == true)
             {
-                cl("FP");
+                sync_table("FP");
             }
             else if (C_registration.IsChecked == true)
             {
-                cl("FP");
+                sync_table("FP");
             }
             else if (C_stock.IsChecked == true)
             {
-                cl("FP_Stock");
+                sync_table("FP_Stock");
             }
         }
 
@@ -2449,7 +2448,7 @@ namespace zalvovik
         /// network interface and internet reachability are checked separately, so the user is told
         /// which one failed.
         /// </summary>
-        private async void cl(string sval)
+        private async void sync_table(string sval)
         {
             int sum = 0;
             if (sval == "FP")
@@ -2465,7 +2464,7 @@ namespace zalvovik
 
             if (sum > 0)
             {
-                System.Windows.Window window = Application.Current.MainWindow as MetroWindow;
+                var window = Application.Current.MainWindow as MetroWindow;
 
                 var mySettings = new MetroDialogSettings()
                 {
@@ -2481,7 +2480,7 @@ namespace zalvovik
                 {
                     if (webStatus)
                     {
-                        MessageDialogResult result = await (window as MetroWindow).ShowMessageAsync("Alert", "You are about to sync all data to server, Do you want to continue?", MessageDialogStyle.AffirmativeAndNegative, mySettings);
+                        MessageDialogResult result = await window.ShowMessageAsync("Alert", "You are about to sync all data to server, Do you want to continue?", MessageDialogStyle.AffirmativeAndNegative, mySettings);
                         if (result == MessageDialogResult.Affirmative)
                         {
                             sync_progress.Visibility = System.Windows.Visibility.Visible;
@@ -2503,7 +2502,7 @@ namespace zalvovik
                                 sync_progress.Visibility = System.Windows.Visibility.Hidden;
                                 // The shown total adds both upload counts. Each count stays 0 when
                                 // its upload did not succeed.
-                                await (window as MetroWindow).ShowMessageAsync("Sync Status", string.Format("{0} Record(s) successfully synchronized!", FP_DataModel.sync_count + FP_DataModel.Ssync_count), MessageDialogStyle.Affirmative, mySettings);
+                                await window.ShowMessageAsync("Sync Status", string.Format("{0} Record(s) successfully synchronized!", FP_DataModel.sync_count + FP_DataModel.Ssync_count), MessageDialogStyle.Affirmative, mySettings);
                                 get_fP_count();
                                 FP_DataModel.sync_count = 0;
                                 FP_DataModel.Ssync_count = 0;
@@ -2516,7 +2515,7 @@ namespace zalvovik
                             else
                             {
                                 sync_progress.Visibility = System.Windows.Visibility.Hidden;
-                                await (window as MetroWindow).ShowMessageAsync("Sync Status", string.Format("Please try again later, Server may be temporarily unavailable at the moment"), MessageDialogStyle.Affirmative, mySettings);
+                                await window.ShowMessageAsync("Sync Status", string.Format("Please try again later, Server may be temporarily unavailable at the moment"), MessageDialogStyle.Affirmative, mySettings);
                             }
                             sync_progress.Visibility = System.Windows.Visibility.Hidden;
                         }
@@ -2527,12 +2526,12 @@ namespace zalvovik
                     }
                     else
                     {
-                        await(window as MetroWindow).ShowMessageAsync("Sync Status", "Internet is connected but not accessible kindly check your connection!", MessageDialogStyle.Affirmative, mySettings);
+                        await window.ShowMessageAsync("Sync Status", "Internet is connected but not accessible kindly check your connection!", MessageDialogStyle.Affirmative, mySettings);
                     }
                 }
                 else
                 {
-                    await (window as MetroWindow).ShowMessageAsync("Sync Status", "Kindly connect to a working network Interface and try again!", MessageDialogStyle.Affirmative, mySettings);
+                    await window.ShowMessageAsync("Sync Status", "Kindly connect to a working network Interface and try again!", MessageDialogStyle.Affirmative, mySettings);
                 }
                 // Controls are turned back on for every outcome, including cancel and failed
                 // checks.
@@ -2729,7 +2728,7 @@ namespace zalvovik
         }
 
         /// <summary>
-        /// Log out. If either table has pending rows, call() asks to sync first. Otherwise old
+        /// Log out. If either table has pending rows, logout_sync asks to sync first. Otherwise old
         /// local data is cleared and activation runs again, which shows the login dialog.
         /// </summary>
         private void BackstageButtonItem_Click(object sender, EventArgs e)
@@ -2739,16 +2738,16 @@ namespace zalvovik
 
             if (list.Count > 0 && list2.Count > 0)
             {
-                call();
+                logout_sync();
             }
             else if (list.Count > 0 && list2.Count == 0)
             {
-                call();
+                logout_sync();
           
             }
             else if (list.Count == 0 && list2.Count > 0)
             {
-                call();
+                logout_sync();
             }
             else
             {
@@ -3147,9 +3146,9 @@ namespace zalvovik
         /// Log-out sync. The user is logged out (old data cleared and login shown) only after a
         /// confirmed, successful upload. Declining or a failed upload keeps the session.
         /// </summary>
-        private async void call()
+        private async void logout_sync()
         {
-            System.Windows.Window window = Application.Current.MainWindow as MetroWindow;
+            var window = Application.Current.MainWindow as MetroWindow;
 
             var mySettings = new MetroDialogSettings()
             {
@@ -3169,7 +3168,7 @@ namespace zalvovik
                     // The progress ring is shown before the question appears, and is hidden again
                     // on both answers.
                     sync_progress.Visibility = System.Windows.Visibility.Visible;
-                    MessageDialogResult result = await (window as MetroWindow).ShowMessageAsync("Log Out Alert", "You are about to log out, Kindly sync all data to server before you proceed, Do you want to Synchronize?", MessageDialogStyle.AffirmativeAndNegative, mySettings);
+                    MessageDialogResult result = await window.ShowMessageAsync("Log Out Alert", "You are about to log out, Kindly sync all data to server before you proceed, Do you want to Synchronize?", MessageDialogStyle.AffirmativeAndNegative, mySettings);
                     if (result == MessageDialogResult.Affirmative)
                     {
                         dLog_tab.IsEnabled = false;
@@ -3183,7 +3182,7 @@ namespace zalvovik
                         {
                             sync_flag = false;
                             sync_progress.Visibility = System.Windows.Visibility.Hidden;
-                            await (window as MetroWindow).ShowMessageAsync("Sync Status", string.Format("{0} Record(s) successfully synchronized!", FP_DataModel.sync_count + FP_DataModel.Ssync_count), MessageDialogStyle.Affirmative, mySettings);
+                            await window.ShowMessageAsync("Sync Status", string.Format("{0} Record(s) successfully synchronized!", FP_DataModel.sync_count + FP_DataModel.Ssync_count), MessageDialogStyle.Affirmative, mySettings);
                             get_fP_count();
                             FP_DataModel.sync_count = 0;
                             FP_DataModel.Ssync_count = 0;
@@ -3200,7 +3199,7 @@ namespace zalvovik
                         else
                         {
                             sync_progress.Visibility = System.Windows.Visibility.Hidden;
-                            await (window as MetroWindow).ShowMessageAsync("Sync Status", string.Format("Please try again later, Server may be temporarily unavailable at the moment"), MessageDialogStyle.Affirmative, mySettings);
+                            await window.ShowMessageAsync("Sync Status", string.Format("Please try again later, Server may be temporarily unavailable at the moment"), MessageDialogStyle.Affirmative, mySettings);
                         }
                         sync_progress.Visibility = System.Windows.Visibility.Hidden;
                     }
@@ -3211,12 +3210,12 @@ namespace zalvovik
                 }
                 else
                 {
-                    await (window as MetroWindow).ShowMessageAsync("Sync Status", "Internet is connected but not accessible kindly check your connection!", MessageDialogStyle.Affirmative, mySettings);
+                    await window.ShowMessageAsync("Sync Status", "Internet is connected but not accessible kindly check your connection!", MessageDialogStyle.Affirmative, mySettings);
                 }
             }
             else
             {
-                await (window as MetroWindow).ShowMessageAsync("Sync Status", "Kindly connect to a working network Interface and try again!", MessageDialogStyle.Affirmative, mySettings);
+                await window.ShowMessageAsync("Sync Status", "Kindly connect to a working network Interface and try again!", MessageDialogStyle.Affirmative, mySettings);
             }
             dLog_tab.IsEnabled = true;
             registration_tab.IsEnabled = true;
