@@ -26,8 +26,7 @@ namespace zalvovik.Classes
             }
             DirectoryInfo i = new DirectoryInfo(userFilePath);
             fileName ="ErrorLog.txt";
-            string x = fileName;
-            string path = Path.Combine(i.FullName, x);
+            string path = Path.Combine(i.FullName, fileName);
             if (!File.Exists(path)) { using (File.Create(path)) { } }
 
         }

@@ -29,14 +29,14 @@ namespace zalvovik.Classes
                 {
                     string url = Properties.Settings.Default.ApiBaseUrl + "/HMISAPI2_D/api/json.ashx?" + string.Format("q=LOGIN&un={0}&pw={1}", Uri.EscapeDataString(user ?? ""), Uri.EscapeDataString(pass ?? ""));
                   
-                    Task Get = Task.Run(async () =>
+                    Task request = Task.Run(async () =>
                      {
                          myClient.Timeout = new TimeSpan(0, 10, 0);
                    
 
-                         using (HttpResponseMessage responsee = await myClient.GetAsync(url))
+                         using (HttpResponseMessage reply = await myClient.GetAsync(url))
                          {
-                             using (HttpContent content = responsee.Content)
+                             using (HttpContent content = reply.Content)
                              {
 
                                  //login
@@ -63,13 +63,13 @@ namespace zalvovik.Classes
                      });
 
                     TimeSpan ts = TimeSpan.FromMilliseconds(300000);//5-minute timeout
-                    Get.Wait(ts);
+                    request.Wait(ts);
 
                 }
             }
-            catch (Exception d)
+            catch (Exception ex)
             {
-                app.MyLogFile(DateTime.Now.ToString(), "  (getLoginRequest())=>  " + d.Message);
+                app.MyLogFile(DateTime.Now.ToString(), "  (getLoginRequest())=>  " + ex.Message);
             }
         }
 
@@ -82,7 +82,7 @@ namespace zalvovik.Classes
                 {
                     string url = Properties.Settings.Default.ApiBaseUrl + "/HMISAPI2_D/api/json.ashx?" + ("q=LIST_PROVIDERS&id=" + FP_DataModel.Userid);
 
-                    Task F = Task.Run(async () =>
+                    Task request = Task.Run(async () =>
                      {
                          PClient.Timeout = new TimeSpan(0, 10, 0);
                          using (HttpResponseMessage responses = await PClient.GetAsync(url))
@@ -98,13 +98,13 @@ namespace zalvovik.Classes
                      });
 
                     TimeSpan ts = TimeSpan.FromMilliseconds(300000);//5-minute timeout
-                    F.Wait(ts);
+                    request.Wait(ts);
 
                 }
             }
-            catch (Exception d)
+            catch (Exception ex)
             {
-                app.MyLogFile(DateTime.Now.ToString(), "  (Getproviders())=>  " + d.Message);
+                app.MyLogFile(DateTime.Now.ToString(), "  (Getproviders())=>  " + ex.Message);
             }
 
         }
@@ -118,7 +118,7 @@ namespace zalvovik.Classes
                 {
                     string url = Properties.Settings.Default.ApiBaseUrl + "/HMISAPI2_D/api/json.ashx?" + "q=COMMODITIES";
 
-                    Task M = Task.Run(async () =>
+                    Task request = Task.Run(async () =>
                     {
                         MthdClient.Timeout = new TimeSpan(0, 10, 0);
                         using (HttpResponseMessage response_m = await MthdClient.GetAsync(url))
@@ -133,13 +133,13 @@ namespace zalvovik.Classes
                         }
                     });
                     TimeSpan ts = TimeSpan.FromMilliseconds(300000);//5-minute timeout
-                    M.Wait(ts);
+                    request.Wait(ts);
                 }
             }
 
-            catch (Exception d)
+            catch (Exception ex)
             {
-                app.MyLogFile(DateTime.Now.ToString(), "  (GetMethods())=>  " + d.Message);
+                app.MyLogFile(DateTime.Now.ToString(), "  (GetMethods())=>  " + ex.Message);
             }
         }
 
@@ -153,7 +153,7 @@ namespace zalvovik.Classes
                 {
                     string url = Properties.Settings.Default.ApiBaseUrl + "/HMISAPI2_D/api/json.ashx?" + "q=STOCK_COMMODITIES";
 
-                    Task m = Task.Run(async () =>
+                    Task request = Task.Run(async () =>
                     {
                         smthdClient.Timeout = new TimeSpan(0, 10, 0);
                         using (HttpResponseMessage smethod_response = await smthdClient.GetAsync(url))
@@ -168,13 +168,13 @@ namespace zalvovik.Classes
                         }
                     });
                     TimeSpan ts = TimeSpan.FromMilliseconds(300000);//5-minute timeout
-                    m.Wait(ts);
+                    request.Wait(ts);
                 }
             }
 
-            catch (Exception d)
+            catch (Exception ex)
             {
-                app.MyLogFile(DateTime.Now.ToString(), "  (GetStockCommodity())=>  " + d.Message);
+                app.MyLogFile(DateTime.Now.ToString(), "  (GetStockCommodity())=>  " + ex.Message);
             }
         }
 

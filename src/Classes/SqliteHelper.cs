@@ -652,12 +652,12 @@ namespace zalvovik.Classes
                     {
                         while (reader.Read())
                         {
-                            string fa = reader["pkid"].ToString();
-                            string sn = reader["showname"].ToString();
+                            string pkid = reader["pkid"].ToString();
+                            string showname = reader["showname"].ToString();
                             FP_DataModel.ProviderList pL = new FP_DataModel.ProviderList()
                             {
-                                Facility = fa,
-                                Showname = sn
+                                Facility = pkid,
+                                Showname = showname
                             };
                             pList.Add(pL);
                         }
@@ -754,34 +754,34 @@ namespace zalvovik.Classes
                 {
                     while (reader.Read())
                     {
-                        string mp = reader["pkid"].ToString();
-                        string mv = reader["vcname"].ToString();
+                        string pkid = reader["pkid"].ToString();
+                        string vcname = reader["vcname"].ToString();
                         // Names are rewritten for display only; the stored vcname does not change.
                         // Contains is case-sensitive.
-                        if (mv.Contains("Nexplanon - Insertion"))
+                        if (vcname.Contains("Nexplanon - Insertion"))
                         {
-                            mv = "Implanon NXT - Insertion";
+                            vcname = "Implanon NXT - Insertion";
                         }
-                        else if (mv.Contains("Nexplanon - Removal"))
+                        else if (vcname.Contains("Nexplanon - Removal"))
                         {
-                            mv = "Implanon NXT - Removal";
+                            vcname = "Implanon NXT - Removal";
                         }
                         FP_DataModel.MethodList mL = new FP_DataModel.MethodList()
                         {
-                            mPkid = mp,
-                            mVcname = mv
+                            mPkid = pkid,
+                            mVcname = vcname
                         };
                         mList.Add(mL);
                     }
                     // "None" with pkid "0" is always appended last, but it is removed again
                     // whenever a type is selected. It stays only when Page5_selectedValueText is
                     // null or empty.
-                    var mL1 = new FP_DataModel.MethodList()
+                    var none = new FP_DataModel.MethodList()
                     {
                         mPkid = "0",
                         mVcname = "None"
                     };
-                    mList.Add(mL1);
+                    mList.Add(none);
 
                     if (!String.IsNullOrEmpty(FP_DataModel.Daily_log.Page5_selectedValueText))
                     {
@@ -1313,11 +1313,10 @@ namespace zalvovik.Classes
             }
 
             m_dbConnection.Close();
-            string datatype = "FP";
 
             // Returns the new total row count of fpLog as text. For example, it returns "5" after
             // the fifth visit is stored.
-            return count(datatype);
+            return count("FP");
         }
 
         public string DisplayLoginUser()
@@ -1442,8 +1441,7 @@ namespace zalvovik.Classes
             }
 
             m_dbConnection.Close();
-            string datatype = "FP_Stock";
-            return count(datatype);
+            return count("FP_Stock");
         }
 
         //Delete
@@ -1583,9 +1581,7 @@ namespace zalvovik.Classes
 
             m_dbConnection.Close();
 
-            string datatype = "STI";
-
-            return count(datatype);
+            return count("STI");
         }
 
         /// <summary>

@@ -21,7 +21,7 @@ namespace zalvovik.Classes
             public string machineName { get; set; }
             public string OsArch { get; set; }
             public string caption { get; set; }
-            public string processorr { get; set; }
+            public string processor { get; set; }
 
             public void getOperatingSystemInfo()    // Getting OS details
             {
@@ -53,7 +53,7 @@ namespace zalvovik.Classes
 
                     if (processor_name.GetValue("ProcessorNameString") != null)
                     {
-                        processorr = processor_name.GetValue("ProcessorNameString").ToString();
+                        processor = processor_name.GetValue("ProcessorNameString").ToString();
                     }
                     processor_name.Dispose();
 
@@ -77,7 +77,7 @@ namespace zalvovik.Classes
 
                     strSubject = "elleRel Error log file";
                     
-                    strBody = string.Format("Windows version: {0} <br/> Machine Name: {1} <br/> Architecture : {2} <br/> Processor: {3}", x.caption, x.machineName, x.OsArch, x.processorr);
+                    strBody = string.Format("Windows version: {0} <br/> Machine Name: {1} <br/> Architecture : {2} <br/> Processor: {3}", x.caption, x.machineName, x.OsArch, x.processor);
                 }
 
             string getFile()
