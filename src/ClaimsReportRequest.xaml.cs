@@ -81,14 +81,14 @@ namespace zalvovik
                 if (month.SelectedValue.Equals("October"))
                 {
                     // Keeps the two-digit form for October, which gives "10".
-                    Monthx = Convert.ToDateTime(DateTime.ParseExact(month.SelectedValue.ToString(), "MMMM", provider)).ToString("MM");
+                    Monthx = DateTime.ParseExact(month.SelectedValue.ToString(), "MMMM", provider).ToString("MM");
                 }
                 else
                 {
                     // Removes the leading zero, so March gives "3". Since October is handled
                     // above, the remaining months (including 11 and 12) contain no zero worth
                     // keeping.
-                    Monthx = Convert.ToDateTime(DateTime.ParseExact(month.SelectedValue.ToString(), "MMMM", provider)).ToString("MM").Replace("0", "");
+                    Monthx = DateTime.ParseExact(month.SelectedValue.ToString(), "MMMM", provider).ToString("MM").Replace("0", "");
                 }
                 // Builds a string such as "3-2024" and parses it with the current culture. The
                 // result is compared only against a value parsed in the same way below, so both
@@ -250,14 +250,13 @@ namespace zalvovik
                         // below (also 60 minutes).
                         client.Timeout = new TimeSpan(0, 60, 0);
                         var content = new StringContent(JSONresult);
-                        using (HttpResponseMessage responsee = await client.PostAsync(Base_Url, content))
+                        using (HttpResponseMessage reply = await client.PostAsync(Base_Url, content))
                         {
-                            if (responsee.IsSuccessStatusCode)
+                            if (reply.IsSuccessStatusCode)
                             {
                                 // The flag is set once the body is read, so a failure while reading
                                 // leaves it false.
-                                string apiResult = await responsee.Content.ReadAsStringAsync();
-                                read = apiResult;
+                                read = await reply.Content.ReadAsStringAsync();
                                 sync_flag = true;
                             }
                         }

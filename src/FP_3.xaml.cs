@@ -171,23 +171,15 @@ namespace zalvovik
         /// </summary>
         private void switchTog_Click(object sender, RoutedEventArgs e)
         {
-            bool flag = true;
-            bool? i;
-            i = switchTog.IsChecked;
-            if (i != null)
+            bool? isChecked = switchTog.IsChecked;
+            if (isChecked != null)
             {
-                var j = (bool)i;
-                if (j)
+                if ((bool)isChecked)
                 {
-                    if (j == flag)
-                    {
-                        var content = switchTog.CheckedStateContent;
-                        FP_DataModel.Daily_log.Page3_CheckSelection = 1;
-                    }
+                    FP_DataModel.Daily_log.Page3_CheckSelection = 1;
                 }
                 else
                 {
-                    var content = switchTog.UncheckedStateContent;
                     FP_DataModel.Daily_log.Page3_CheckSelection = 0;
                 }
 

@@ -58,49 +58,49 @@ namespace zalvovik
                             // two digits, a slash, then a fixed two-digit suffix picked by the
                             // selected method, e.g. facility "7" with method "32" gives "07/10".
                             // Convert.ToInt32 throws on an empty or non-numeric Page3_RRID.
-                            tempRRID = $"{Convert.ToInt32(facID).ToString("D2")}{"/"}{"11"}";
+                            tempRRID = $"{Convert.ToInt32(facID).ToString("D2")}/11";
                             RRRIDlbl.Content = $"RRID : {tempRRID}";
                             break;
                         }
                         case "31":
                         {
-                            tempRRID = $"{Convert.ToInt32(facID).ToString("D2")}{"/"}{"11"}";
+                            tempRRID = $"{Convert.ToInt32(facID).ToString("D2")}/11";
                             RRRIDlbl.Content = $"RRID : {tempRRID}";
                             break;
                         }
                         case "43":
                         {
-                            tempRRID = $"{Convert.ToInt32(facID).ToString("D2")}{"/"}{"04"}";
+                            tempRRID = $"{Convert.ToInt32(facID).ToString("D2")}/04";
                             RRRIDlbl.Content = $"RRID : {tempRRID}";
                             break;
                         }
                         case "38":
                         {
-                            tempRRID = $"{Convert.ToInt32(facID).ToString("D2")}{"/"}{"03"}";
+                            tempRRID = $"{Convert.ToInt32(facID).ToString("D2")}/03";
                             RRRIDlbl.Content = $"RRID : {tempRRID}";
                             break;
                         }                       
                         case "53":
                         {
-                            tempRRID = $"{Convert.ToInt32(facID).ToString("D2")}{"/"}{"02"}";
+                            tempRRID = $"{Convert.ToInt32(facID).ToString("D2")}/02";
                             RRRIDlbl.Content = $"RRID : {tempRRID}";
                             break;
                         }
                         case "45":
                         {
-                            tempRRID = $"{Convert.ToInt32(facID).ToString("D2")}{"/"}{"04"}";
+                            tempRRID = $"{Convert.ToInt32(facID).ToString("D2")}/04";
                             RRRIDlbl.Content = $"RRID : {tempRRID}";
                             break;
                         }
                         case "37":
                         {
-                            tempRRID = $"{Convert.ToInt32(facID).ToString("D2")}{"/"}{"03"}";
+                            tempRRID = $"{Convert.ToInt32(facID).ToString("D2")}/03";
                             RRRIDlbl.Content = $"RRID : {tempRRID}";
                             break;
                         }
                         case "32":
                         {
-                            tempRRID = $"{Convert.ToInt32(facID).ToString("D2")}{"/"}{"10"}";
+                            tempRRID = $"{Convert.ToInt32(facID).ToString("D2")}/10";
                             RRRIDlbl.Content = $"RRID : {tempRRID}";
                             break;
                         }
@@ -176,8 +176,7 @@ namespace zalvovik
         #region "Check Events"
         private void CheckEdit_Checked(object sender, RoutedEventArgs e)
         {
-            bool flag = true;
-            if ((sender as DevExpress.Xpf.Editors.CheckEdit).IsChecked == flag)
+            if ((sender as DevExpress.Xpf.Editors.CheckEdit).IsChecked == true)
             {
                 // Ticking sets stock to 1 and unticking to 0; the locked cases never reach these
                 // handlers because the box is disabled.

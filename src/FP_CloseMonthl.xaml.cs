@@ -96,11 +96,11 @@ namespace zalvovik
                 // October is the only month whose "MM" form contains a zero that is not a leading
                 // zero, so it is kept as "10"; for the others every "0" is removed, e.g. "03"
                 // becomes "3". The server receives the month without a leading zero.
-                Monthx = Convert.ToDateTime(DateTime.ParseExact(month.SelectedValue.ToString(), "MMMM", culture)).ToString("MM");
+                Monthx = DateTime.ParseExact(month.SelectedValue.ToString(), "MMMM", culture).ToString("MM");
             }
             else
             {
-                Monthx = Convert.ToDateTime(DateTime.ParseExact(month.SelectedValue.ToString(), "MMMM", culture)).ToString("MM").Replace("0", "");
+                Monthx = DateTime.ParseExact(month.SelectedValue.ToString(), "MMMM", culture).ToString("MM").Replace("0", "");
             }
             //cannot close current month/present date
             var date = Convert.ToDateTime(Monthx + "-" + Yearx);
@@ -123,12 +123,12 @@ namespace zalvovik
 
                 // The adapter check only shows that some network is up; IsOnline is needed to tell
                 // a connected but unreachable internet apart, and each case gets its own message.
-                var inet = NetworkInterface.GetIsNetworkAvailable();//checks System network adapter for network
-                var inet2 = netCheck.IsOnline(); //checks Internet connection 
+                var netStatus = NetworkInterface.GetIsNetworkAvailable();//checks System network adapter for network
+                var webStatus = netCheck.IsOnline(); //checks Internet connection 
 
-                if (inet == true)
+                if (netStatus == true)
                 {
-                    if (inet2 == true)
+                    if (webStatus == true)
                     {
                         var result = await mydialog.ShowMessageAsync("Alert", $"You are about to close report month for selected date: \n Date: {month.SelectedValue} , {year.SelectedValue} \n Do you wish to proceed?", MessageDialogStyle.AffirmativeAndNegative, mySettings);
                         if (result == MessageDialogResult.Affirmative)//save task
@@ -224,13 +224,12 @@ namespace zalvovik
                         // closing a month may take the server a long time.
                         client.Timeout = TimeSpan.FromMinutes(60);//setting  and extending the http client timespan
 
-                        var receivedd = new StringContent(JSONresult);
-                        using (HttpResponseMessage responsee = await client.PostAsync(Base_Url, receivedd))
+                        var content = new StringContent(JSONresult);
+                        using (HttpResponseMessage reply = await client.PostAsync(Base_Url, content))
                         {
-                            if (responsee.IsSuccessStatusCode == true)
+                            if (reply.IsSuccessStatusCode == true)
                             {
-                                string read2 = await responsee.Content.ReadAsStringAsync();
-                                read = read2;
+                                read = await reply.Content.ReadAsStringAsync();
                                 sync_flag = true;
                             }
                         }
@@ -286,9 +285,9 @@ namespace zalvovik
                         MessageDialogStyle.Affirmative, mySettings);
                     break;
                 case 2:
-                    var result2 = await ((MetroWindow)Application.Current.MainWindow).ShowMessageAsync
+                    var result = await ((MetroWindow)Application.Current.MainWindow).ShowMessageAsync
                         ("Alert", msg, MessageDialogStyle.AffirmativeAndNegative, mySettings);
-                    if (result2 == MessageDialogResult.Affirmative)
+                    if (result == MessageDialogResult.Affirmative)
                     {
                         confirmFlag = true;
                     }

@@ -11,7 +11,6 @@ using zalvovik.Model;
 
 using zalvovik.Classes;
 using System.Data.SQLite;
-using System.Data.SqlClient;
 using System.Transactions;
 using Microsoft.Win32;
 
@@ -54,8 +53,7 @@ namespace zalvovik
         {
             // Loaded and IsVisibleChanged both run this fill when a page is first shown, so the
             // database is read twice.
-            String sval_mod = sval;
-            switch (sval_mod)
+            switch (sval)
             {
                 case "FPG":
 
@@ -136,8 +134,7 @@ namespace zalvovik
         private async void Page_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
 
-            String sval_mod = sval;
-            switch (sval_mod)
+            switch (sval)
             {
                 case "FPG":
 
@@ -236,8 +233,7 @@ namespace zalvovik
                     }
                 }
 
-                String sval_mod = sval;
-                switch (sval_mod)
+                switch (sval)
                 {
                     case "FPG":
 

@@ -11,7 +11,6 @@ using zalvovik.Model;
 
 using zalvovik.Classes;
 using System.Data.SQLite;
-using System.Data.SqlClient;
 using System.Transactions;
 using Microsoft.Win32;
 

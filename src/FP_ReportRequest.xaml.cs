@@ -19,7 +19,6 @@ using zalvovik.Classes;
 using zalvovik.Model;
 
 
-using DataModelx = zalvovik.Model.FP_DataModel;
 
 namespace zalvovik
 {
@@ -39,7 +38,7 @@ namespace zalvovik
         SqliteHelper helper = new SqliteHelper();
         private bool confirmFlag = false, sync_flag = false;
         private string read;
-        List<DataModelx.Email> Emailx;
+        List<FP_DataModel.Email> Emailx;
 
         public class RequestModel
         {
@@ -97,11 +96,11 @@ namespace zalvovik
                 // gives "1" to "9", "11" or "12".
                 if (month.SelectedValue.Equals("October"))
                 {
-                    Monthx = Convert.ToDateTime(DateTime.ParseExact(month.SelectedValue.ToString(), "MMMM", culture)).ToString("MM");
+                    Monthx = DateTime.ParseExact(month.SelectedValue.ToString(), "MMMM", culture).ToString("MM");
                 }
                 else
                 {
-                    Monthx = Convert.ToDateTime(DateTime.ParseExact(month.SelectedValue.ToString(), "MMMM", culture)).ToString("MM").Replace("0", "");
+                    Monthx = DateTime.ParseExact(month.SelectedValue.ToString(), "MMMM", culture).ToString("MM").Replace("0", "");
                 }
                 // Builds a month-year value such as "3-2024" for March 2024. Comparing it with the
                 // current month rejects only later months, so the current month can still be
@@ -214,38 +213,29 @@ namespace zalvovik
             string JSONresult = JsonConvert.SerializeObject(RDataIn);
             using (var client = new HttpClient())
             {
+                client.DefaultRequestHeaders.Accept.Clear();
+                var Base_Url = Properties.Settings.Default.ReportsBaseUrl + "/HMISAPI2_D/api/default/ServiceMonthReportRequest?RData";
                 try
                 {
-                    client.DefaultRequestHeaders.Accept.Clear();
-                    var Base_Url = Properties.Settings.Default.ReportsBaseUrl + "/HMISAPI2_D/api/default/ServiceMonthReportRequest?RData";
-                    try
+                    (Task.Run(async () =>
                     {
-                        (Task.Run(async () =>
+                        // The client timeout and the Wait below are both 60 minutes, so
+                        // neither gives up before the other.
+                        client.Timeout = TimeSpan.FromMinutes(60);
+                        var content = new StringContent(JSONresult);
+                        using (var reply = await client.PostAsync(Base_Url, content))
                         {
-                            // The client timeout and the Wait below are both 60 minutes, so
-                            // neither gives up before the other.
-                            client.Timeout = TimeSpan.FromMinutes(60);
-                            var content = new StringContent(JSONresult);
-                            using (var responsee = await client.PostAsync(Base_Url, content))
+                            if (reply.IsSuccessStatusCode)
                             {
-                                if (responsee.IsSuccessStatusCode)
-                                {
-                                    string response = await responsee.Content.ReadAsStringAsync();
-                                    read = response;
-                                    sync_flag = true;
-                                }
+                                read = await reply.Content.ReadAsStringAsync();
+                                sync_flag = true;
                             }
-                        })).Wait(TimeSpan.FromMilliseconds(60 * 60000));
-                    }
-                    catch (Exception)
-                    {
-
-                    }
+                        }
+                    })).Wait(TimeSpan.FromMilliseconds(60 * 60000));
                 }
-                finally
+                catch (Exception)
                 {
-                    if (client != null)
-                        ((IDisposable)client).Dispose();
+
                 }
             }
         }

@@ -31,7 +31,6 @@ namespace zalvovik
             try
             {
                 DateTime tdate = DateTime.ParseExact(Date.Text, "MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
-                tdate.ToShortDateString();
                 // The date is stored as day-month-year text, for example 5 March 2024 as
                 // "05-03-2024". Text that fails to parse is logged and leaves the previous stored
                 // value in place.

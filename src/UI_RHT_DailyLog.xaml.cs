@@ -53,8 +53,7 @@ namespace zalvovik
             year.ItemsSource = new ObservableCollection<int>(range.ToList());
             year.SelectedValue = System.DateTime.Now.AddMonths(-1).Year;
 
-            ObservableCollection<Months> Month;
-            Month = new ObservableCollection<Months>();
+            ObservableCollection<Months> Month = new ObservableCollection<Months>();
             Month.Add(new Months() { mMonth = "January" });
             Month.Add(new Months() { mMonth = "February" });
             Month.Add(new Months() { mMonth = "March" });
@@ -84,11 +83,11 @@ namespace zalvovik
             // "1", and "11" and "12" have no zero to lose.
             if (month.SelectedValue.Equals("October"))
             {
-                Monthx = Convert.ToDateTime(DateTime.ParseExact(month.SelectedValue.ToString(), "MMMM", CI)).ToString("MM");
+                Monthx = DateTime.ParseExact(month.SelectedValue.ToString(), "MMMM", CI).ToString("MM");
             }
             else
             {
-                Monthx = Convert.ToDateTime(DateTime.ParseExact(month.SelectedValue.ToString(), "MMMM", CI)).ToString("MM").Replace("0", "");
+                Monthx = DateTime.ParseExact(month.SelectedValue.ToString(), "MMMM", CI).ToString("MM").Replace("0", "");
             }
             // The string parses as "month-year" in the current culture, for example "3-2024". The
             // result is the first day of that month.
@@ -164,7 +163,7 @@ namespace zalvovik
                             {
                                 sync_progress.Visibility = Visibility.Collapsed;
                                 submit.IsEnabled = true;
-                                var result1 = await window.ShowMessageAsync("Sync Status", String.Format("Please try again later, Server may be temporarily unavailable at the moment"), MessageDialogStyle.Affirmative, mySetting);
+                                await window.ShowMessageAsync("Sync Status", String.Format("Please try again later, Server may be temporarily unavailable at the moment"), MessageDialogStyle.Affirmative, mySetting);
                             }
                             sync_progress.Visibility = Visibility.Collapsed;
                         }
@@ -175,12 +174,12 @@ namespace zalvovik
                     }
                     else
                     {
-                        var result = await window.ShowMessageAsync("Sync Status", "Internet is connected but not accessible kindly check your connection!", MessageDialogStyle.Affirmative, mySetting);
+                        await window.ShowMessageAsync("Sync Status", "Internet is connected but not accessible kindly check your connection!", MessageDialogStyle.Affirmative, mySetting);
                     }
                 }
                 else
                 {
-                    var result = await window.ShowMessageAsync("Sync Status", "Kindly connect to a working network Interface and try again!", MessageDialogStyle.Affirmative, mySetting);
+                    await window.ShowMessageAsync("Sync Status", "Kindly connect to a working network Interface and try again!", MessageDialogStyle.Affirmative, mySetting);
                 }
             }
         }
@@ -197,8 +196,7 @@ namespace zalvovik
                 Date = Monthx + "-" + Yearx,
                 Type="FP"
             };
-            string JSONresult;
-            JSONresult = JsonConvert.SerializeObject(oRequest);
+            string JSONresult = JsonConvert.SerializeObject(oRequest);
             using (HttpClient client = new HttpClient())
             {
                 client.DefaultRequestHeaders.Accept.Clear();
@@ -212,11 +210,11 @@ namespace zalvovik
                         // HttpClient throws.
                         client.Timeout = TimeSpan.FromMinutes(60); //For very large data timeout
                         var content = new StringContent(JSONresult);
-                        using (var responsee = await client.PostAsync(Base_Url, content))
+                        using (var reply = await client.PostAsync(Base_Url, content))
                         {
-                            if (responsee.IsSuccessStatusCode)
+                            if (reply.IsSuccessStatusCode)
                             {
-                                var result = await responsee.Content.ReadAsStringAsync();
+                                var result = await reply.Content.ReadAsStringAsync();
                                 response = JsonConvert.DeserializeObject<List<DailyLog>>(result);
                                 sync_flag = true;
                             }
@@ -243,7 +241,7 @@ namespace zalvovik
                 AnimateHide = true
             };
             var window = Application.Current.MainWindow as MahApps.Metro.Controls.MetroWindow;
-            var result = await window.ShowMessageAsync("Alert !", msg, MessageDialogStyle.Affirmative, mySetting);
+            await window.ShowMessageAsync("Alert !", msg, MessageDialogStyle.Affirmative, mySetting);
         }
         private bool confirmFlag = false;
         /// <summary>
@@ -263,11 +261,11 @@ namespace zalvovik
             switch (msid)
             {
                 case 1:
-                    var result = await window.ShowMessageAsync("Alert !", msg, MessageDialogStyle.Affirmative, mySetting);
+                    await window.ShowMessageAsync("Alert !", msg, MessageDialogStyle.Affirmative, mySetting);
                     break;
                 case 2:
-                    var result1 = await window.ShowMessageAsync("Alert", msg, MessageDialogStyle.AffirmativeAndNegative, mySetting);
-                    if (result1 == MessageDialogResult.Affirmative)
+                    var result = await window.ShowMessageAsync("Alert", msg, MessageDialogStyle.AffirmativeAndNegative, mySetting);
+                    if (result == MessageDialogResult.Affirmative)
                     {
                         confirmFlag = true;
                     }

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Data.SqlClient;
 using zalvovik.Model;
 
 namespace zalvovik
@@ -29,12 +28,10 @@ namespace zalvovik
 
         private void rad1_Checked(object sender, RoutedEventArgs e)
         {
-            // This evaluates to true, so the branch runs whenever cRegistration_selected is set.
-            bool vis = Convert.ToBoolean("True");
             String radioName = (sender as RadioButton).Content.ToString();
             // While cRegistration_selected is true, YES is disabled and the answer is forced to 0
             // ("NO") whichever button raised the event.
-            if(main.cRegistration_selected == vis)
+            if(main.cRegistration_selected)
             {
                 radioButt1.IsEnabled = false;
                 FP_DataModel.Daily_log.Page2_radioSelection = 0;

@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
-using System.Data.SqlClient;
 using zalvovik.Classes;
 using MessageBox = System.Windows.MessageBox;
 using zalvovik.Model;
@@ -17,8 +16,7 @@ namespace zalvovik
         {
 
             InitializeComponent();
-            myList = new ObservableCollection<FP_DataModel.ProviderList>();
-            myList = mySqliteHelper.get_ProviderList(); ;
+            myList = mySqliteHelper.get_ProviderList();
             this.DataContext = this;
 
         }
@@ -46,7 +44,6 @@ namespace zalvovik
             clear_data_cache();
             // The provider list is reloaded on every load, so providers added elsewhere appear
             // when the page is revisited.
-            myList = new ObservableCollection<FP_DataModel.ProviderList>();
             myList = mySqliteHelper.get_ProviderList(); 
             this.DataContext = this;
             // Publishes the list through a static property so other pages can reach it; it is

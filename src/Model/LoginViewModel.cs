@@ -61,8 +61,8 @@ namespace zalvovik.Model
         private async void ExecuteSubmitAsync(object commandParameter)
         {
             SmartLoginOverlay accessControlSystem = commandParameter as SmartLoginOverlay;
-            progress = (ProgressRing)loginWindow.pProgress;
-            m_Login = (loginWindow)main.lLogin;
+            progress = loginWindow.pProgress;
+            m_Login = main.lLogin;
             progress.Visibility = Visibility.Visible;
 
             if (accessControlSystem != null)
@@ -114,11 +114,11 @@ namespace zalvovik.Model
 
 
             validateuser = false;
-            bool isOnline = NetworkInterface.GetIsNetworkAvailable();
-            bool result = netCheck.IsOnline();
-            if (isOnline == true)
+            bool netStatus = NetworkInterface.GetIsNetworkAvailable();
+            bool webStatus = netCheck.IsOnline();
+            if (netStatus == true)
             {
-                if (result == true)
+                if (webStatus == true)
                 {
                     await Task.Run(() =>
                     {
@@ -126,14 +126,7 @@ namespace zalvovik.Model
                     });
 
 
-                    if (FP_DataModel.Result == true)
-                    {
-                        validateuser = FP_DataModel.Result;
-                    }
-                    else
-                    {
-                        validateuser = FP_DataModel.Result;
-                    }
+                    validateuser = FP_DataModel.Result;
                 }
                 else
                 {
